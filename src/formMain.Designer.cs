@@ -105,6 +105,7 @@ namespace ConversationEditor
             this.toolStripMenuItem26 = new System.Windows.Forms.ToolStripSeparator();
             this.miToolsSetFileAssociation = new System.Windows.Forms.ToolStripMenuItem();
             this.miHelp = new System.Windows.Forms.ToolStripMenuItem();
+            this.miHelpOnlineHelp = new System.Windows.Forms.ToolStripMenuItem();
             this.miHelpAbout = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStrip = new System.Windows.Forms.ToolStrip();
             this.tbNew = new System.Windows.Forms.ToolStripButton();
@@ -131,6 +132,7 @@ namespace ConversationEditor
             this.tbMoveUp = new System.Windows.Forms.ToolStripButton();
             this.tbMoveDown = new System.Windows.Forms.ToolStripButton();
             this.tbMod = new System.Windows.Forms.ToolStripComboBox();
+            this.comboLanguage = new System.Windows.Forms.ToolStripComboBox();
             this.statusStrip = new System.Windows.Forms.StatusStrip();
             this.labelStatus = new System.Windows.Forms.ToolStripStatusLabel();
             this.splitContainer1 = new System.Windows.Forms.SplitContainer();
@@ -951,10 +953,18 @@ namespace ConversationEditor
             // miHelp
             // 
             this.miHelp.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.miHelpOnlineHelp,
             this.miHelpAbout});
             this.miHelp.Name = "miHelp";
             this.miHelp.Size = new System.Drawing.Size(44, 20);
             this.miHelp.Text = "Help";
+            // 
+            // miHelpOnlineHelp
+            // 
+            this.miHelpOnlineHelp.Name = "miHelpOnlineHelp";
+            this.miHelpOnlineHelp.Size = new System.Drawing.Size(107, 22);
+            this.miHelpOnlineHelp.Text = "Online Help";
+            this.miHelpOnlineHelp.Click += new System.EventHandler(this.miHelpOnlineHelp_Click);
             // 
             // miHelpAbout
             // 
@@ -989,7 +999,8 @@ namespace ConversationEditor
             this.toolStripSeparator4,
             this.tbMoveUp,
             this.tbMoveDown,
-            this.tbMod});
+            this.tbMod,
+            this.comboLanguage});
             this.toolStrip.Location = new System.Drawing.Point(0, 24);
             this.toolStrip.Name = "toolStrip";
             this.toolStrip.Size = new System.Drawing.Size(779, 25);
@@ -1242,6 +1253,17 @@ namespace ConversationEditor
             this.tbMod.Name = "tbMod";
             this.tbMod.Size = new System.Drawing.Size(121, 25);
             this.tbMod.SelectedIndexChanged += new System.EventHandler(this.tbMod_SelectedIndexChanged);
+            // 
+            // comboLanguage
+            // 
+            this.comboLanguage.Alignment = System.Windows.Forms.ToolStripItemAlignment.Right;
+            this.comboLanguage.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.comboLanguage.FlatStyle = System.Windows.Forms.FlatStyle.Standard;
+            this.comboLanguage.Items.AddRange(System.Enum.GetNames(typeof(Common.Language)));
+            this.comboLanguage.Name = "comboLanguage";
+            this.comboLanguage.Size = new System.Drawing.Size(75, 25);
+            this.comboLanguage.SelectedIndex = 0;
+            this.comboLanguage.SelectedIndexChanged += new System.EventHandler(this.comboLanguage_SelectedIndexChanged);
             // 
             // statusStrip
             // 
@@ -1676,6 +1698,7 @@ namespace ConversationEditor
             this.cmiCut.Name = "cmiCut";
             this.cmiCut.Size = new System.Drawing.Size(192, 22);
             this.cmiCut.Text = "Cut";
+            this.cmiCut.Click += new System.EventHandler(this.miEditCut_Click);
             // 
             // cmiCopy
             // 
@@ -1683,6 +1706,7 @@ namespace ConversationEditor
             this.cmiCopy.Name = "cmiCopy";
             this.cmiCopy.Size = new System.Drawing.Size(192, 22);
             this.cmiCopy.Text = "Copy";
+            this.cmiCopy.Click += new System.EventHandler(this.miEditCopy_Click);
             // 
             // cmiPaste
             // 
@@ -1690,6 +1714,7 @@ namespace ConversationEditor
             this.cmiPaste.Name = "cmiPaste";
             this.cmiPaste.Size = new System.Drawing.Size(192, 22);
             this.cmiPaste.Text = "Paste";
+            this.cmiPaste.Click += new System.EventHandler(this.miEditPaste_Click);
             // 
             // cmiPasteAsLink
             // 
@@ -1697,6 +1722,7 @@ namespace ConversationEditor
             this.cmiPasteAsLink.Name = "cmiPasteAsLink";
             this.cmiPasteAsLink.Size = new System.Drawing.Size(192, 22);
             this.cmiPasteAsLink.Text = "Paste As Link";
+            this.cmiPasteAsLink.Click += new System.EventHandler(this.miEditPasteAsLink_Click);
             // 
             // toolStripMenuItem29
             // 
@@ -1846,6 +1872,7 @@ namespace ConversationEditor
             // 
             this.toolTip.ToolTipIcon = System.Windows.Forms.ToolTipIcon.Info;
             this.toolTip.ToolTipTitle = "Shortcut";
+            this.toolTip.SetToolTip(this.treeConversation, "Double click a step to add the usual next step.");
             // 
             // comboScriptFunction
             // 
@@ -1919,6 +1946,7 @@ namespace ConversationEditor
         private System.Windows.Forms.ToolStripSeparator toolStripMenuItem3;
         private System.Windows.Forms.ToolStripMenuItem miFileExit;
         private System.Windows.Forms.ToolStripMenuItem miHelp;
+        private System.Windows.Forms.ToolStripMenuItem miHelpOnlineHelp;
         private System.Windows.Forms.ToolStripMenuItem miHelpAbout;
         private System.Windows.Forms.ToolStrip toolStrip;
         private System.Windows.Forms.ToolStripButton tbNew;
@@ -2090,6 +2118,7 @@ namespace ConversationEditor
         private System.Windows.Forms.ToolStripMenuItem miConversationAlwaysShow;
         private System.Windows.Forms.ToolStripMenuItem miConversationUnimportant;
         private System.Windows.Forms.ToolStripComboBox tbMod;
+        private System.Windows.Forms.ToolStripComboBox comboLanguage;
         private System.Windows.Forms.RichTextBox boxScriptFunction;
         private System.Windows.Forms.ComboBox comboScriptFunction;
     }

@@ -1873,6 +1873,7 @@ namespace ConversationEditor
         /// </summary>
         private void comboLanguage_SelectedIndexChanged(object sender, EventArgs e)
         {
+            App.SetLanguage((Language)comboLanguage.SelectedIndex);
             treeConversation.BuildList();
             UpdateSelected();
             UpdateStatus();
@@ -2568,7 +2569,7 @@ namespace ConversationEditor
                 l.Add(App.GetConversation().GetRoot());
                 treeConversation.Objects = l;
                 treeConversation.ExpandAll();
-                AddToHistory(openDialog.FileName);
+                AddToHistory(App.GetPath());
                 UpdateOpen();
             }
         }
@@ -2792,8 +2793,9 @@ namespace ConversationEditor
         }
 
         /// <summary>
-        /// TextChanged fires both for typing and for code that sets boxText.Text. Only typing
-        /// writes back: editorKeyPressed is set in KeyDown and cleared here. suspendEditorUpdates
+        /// TextChanged fires both for typing and for code that sets boxText.Text. Only typing and
+        /// a spelling fix write back: editorKeyPressed is set in KeyDown and FixSpelling and
+        /// cleared here. suspendEditorUpdates
         /// keeps the refresh started by ApplyText from reloading the box through UpdateSelected and
         /// UpdateEditor, which would replace the text and move the caret mid-typing.
         /// </summary>
@@ -2858,6 +2860,7 @@ namespace ConversationEditor
                 // X is the start index and Y the length, as set in boxText_MouseDown.
                 text = text.Remove(index.X, index.Y);
                 text = text.Insert(index.X, item.Text);
+                editorKeyPressed = true;
                 boxText.Text = text;
             }
 
@@ -3052,7 +3055,7 @@ namespace ConversationEditor
 
         private void UpdateHints()
         {
-
+            toolTip.Active = miViewHints.Checked;
         }
 
         private void miViewHints_Click(object sender, EventArgs e)

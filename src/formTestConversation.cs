@@ -96,6 +96,7 @@ namespace ConversationEditor
         {
             var label = (Label)sender;
             tester.SelectOption( (ConversationStep)label.Tag );
+            this.UpdateStep();
         }
 
         /// <summary>
