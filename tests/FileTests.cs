@@ -1,0 +1,178 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using BrightIdeasSoftware;
+using Common;
+using ConversationEditor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Start, the file commands, the recent list and the settings kept between runs.
+    /// </summary>
+    public class FileTests
+    {
+        /// <summary>
+        /// root - Speech (flags, voiceover, two languages) - Continue - Speech - End, Link to the
+        /// Continue; Random - Speech - Accept, Decline; Generic.
+        /// </summary>
+        private static Conversation Sample()
+        {
+            Conversation conversation = new Conversation( Language.enUS, "Greeting" );
+            ConversationStep speech = conversation.AddStep( ConversationStep.CreateSpeech( Language.enUS, "Hello" ) );
+            speech.SetText( Language.deDE, "Hallo" );
+            speech.SetFlags( ConversationStep.Flag.OnceOnly | ConversationStep.Flag.Unimportant );
+            speech.SetAudioFile( "sounds/hello.wav" );
+            ConversationStep next = speech.AddStep( ConversationStep.CreateContinue( Language.enUS, "Go on" ) );
+            ConversationStep second = next.AddStep( ConversationStep.CreateSpeech( Language.enUS, "Bye" ) );
+            second.AddStep( ConversationStep.CreateEnd( Language.enUS, "End" ) );
+            second.AddStep( ConversationStep.CreateLink( next ) );
+            ConversationStep random = conversation.AddStep( ConversationStep.CreateRandom( Language.enUS, "" ) );
+            ConversationStep option = random.AddStep( ConversationStep.CreateSpeech( Language.enUS, "Maybe" ) );
+            option.AddStep( ConversationStep.CreateAccept( Language.enUS, "Yes" ) );
+            option.AddStep( ConversationStep.CreateDecline( Language.enUS, "No" ) );
+            conversation.AddStep( ConversationStep.CreateGeneric() );
+            return conversation;
+        }
+
+        private static string Describe( ConversationStep step )
+        {
+            string text = step.GetStepType() + ":" + step.GetFlags() + ":" + step.GetAudioFile() + ":" + step.GetText( Language.enUS ) + ":" + step.GetText( Language.deDE );
+            if ( step.GetStepType() == ConversationStep.Type.Link )
+            {
+                text += "->" + step.GetLink().GetText( Language.enUS );
+            }
+            text += "(";
+            foreach ( ConversationStep child in step.GetSteps() )
+            {
+                text += Describe( child );
+            }
+            return text + ")";
+        }
+
+        [Fact]
+        public void SaveAndReopenKeepEveryStep()
+        {
+            string path = Path.Combine( FormDriver.NewFolder(), "sample.cnv" );
+            Conversation conversation = Sample();
+            App.New( conversation );
+            Assert.False( App.IsSaved() );
+            Assert.True( App.SaveAs( path ) );
+            Assert.True( App.IsSaved() );
+
+            Assert.True( App.Open( path ) );
+            Assert.Equal( path, App.GetPath() );
+            Assert.NotSame( conversation, App.GetConversation() );
+            Assert.Equal( Describe( conversation.GetRoot() ), Describe( App.GetConversation().GetRoot() ) );
+        }
+
+        [Fact]
+        public void NotAConversationIsRefused()
+        {
+            string folder = FormDriver.NewFolder();
+            string good = Path.Combine( folder, "good.cnv" );
+            App.New( Sample() );
+            App.SaveAs( good );
+            Assert.False( App.Open( FormDriver.Write( folder, "notes.cnv", new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 } ) ) );
+            Assert.False( App.Open( Path.Combine( folder, "missing.cnv" ) ) );
+            Assert.Equal( good, App.GetPath() );
+            Assert.False( App.SaveAs( Path.Combine( folder, "no", "such", "folder.cnv" ) ) );
+        }
+
+        /// <summary>
+        /// A file given at start is shown and listed in Open Recent, also after a restart; an entry
+        /// that fails to open is dropped when the user says Yes, and stays dropped.
+        /// </summary>
+        [Fact]
+        public void StartWithFileAndOpenRecent()
+        {
+            string folder = FormDriver.NewFolder();
+            string path = Path.Combine( folder, "start.cnv" );
+            App.New( Sample() );
+            App.SaveAs( path );
+
+            formMain form = FormDriver.Start( folder );
+            form.Close();
+            App.Open( path );
+            form = FormDriver.Restart();
+            TreeListView tree = FormDriver.Get<TreeListView>( form, "treeConversation" );
+            Assert.Equal( App.GetConversation().GetSteps().Count, tree.Items.Count );
+            Assert.Equal( "start.cnv | \"Greeting\" (enUS)", FormDriver.Get<ToolStripStatusLabel>( form, "labelStatus" ).Text );
+            form.Close();
+
+            form = FormDriver.Restart();
+            ToolStripMenuItem recent = FormDriver.Get<ToolStripMenuItem>( form, "miFileOpenRecent" );
+            Assert.Equal( path, recent.DropDownItems[0].Text );
+
+            File.Delete( path );
+            List<string> shown = new List<string>();
+            FormDriver.Answer( "Yes", shown );
+            recent.DropDownItems[0].PerformClick();
+            Application.DoEvents();
+            Assert.Equal( "Error", shown[0].Split( '\n' )[0] );
+            Assert.Empty( recent.DropDownItems );
+            form.Close();
+
+            App.Close();
+            form = FormDriver.Restart();
+            Assert.Empty( FormDriver.Get<ToolStripMenuItem>( form, "miFileOpenRecent" ).DropDownItems );
+            form.Close();
+        }
+
+        /// <summary>
+        /// New, then Close with unsaved changes: Cancel keeps it open, No closes it unsaved.
+        /// </summary>
+        [Fact]
+        public void CloseAsksAboutUnsavedChanges()
+        {
+            formMain form = FormDriver.Start( FormDriver.NewFolder() );
+            FormDriver.Click( form, "miFileNew_Click" );
+            Assert.True( App.IsOpen() );
+            Assert.Equal( "", App.GetConversation().GetTitle( Language.enUS ) );
+
+            List<string> shown = new List<string>();
+            FormDriver.Answer( "Cancel", shown );
+            FormDriver.Click( form, "miFileClose_Click" );
+            Assert.True( App.IsOpen() );
+            FormDriver.Answer( "No", shown );
+            FormDriver.Click( form, "miFileClose_Click" );
+            Assert.False( App.IsOpen() );
+            Assert.Equal( "Unsaved Changes", shown[1].Split( '\n' )[0] );
+            Assert.Equal( "No Conversation", FormDriver.Get<ToolStripStatusLabel>( form, "labelStatus" ).Text );
+            form.Close();
+        }
+
+        /// <summary>
+        /// Window size, column widths, Show All Warnings and colours are written on close and read
+        /// at the next start.
+        /// </summary>
+        [Fact]
+        public void SettingsComeBackAfterRestart()
+        {
+            string folder = FormDriver.NewFolder();
+            formMain form = FormDriver.Start( folder );
+            form.Width = 700;
+            FormDriver.Get<OLVColumn>( form, "columnCondition" ).Width = 123;
+            FormDriver.Get<ToolStripMenuItem>( form, "miViewShowAllWarnings" ).Checked = true;
+            FormDriver.Get<ColorManager>( form, "colorManager" ).SetColor( ManagedColor.Link, Color.FromArgb( 255, 1, 2, 3 ) );
+            form.Close();
+
+            IniFile file = new IniFile( FormDriver.SettingsPath( "configPath" ) );
+            Assert.Equal( folder, file.Read( "Paths", "Resources" ) );
+            ColorManager colors = new ColorManager();
+            colors.Read( file );
+            Assert.Equal( Color.FromArgb( 255, 1, 2, 3 ).ToArgb(), colors.GetColor( ManagedColor.Link ).ToArgb() );
+            colors.ResetToDefaults();
+            Assert.NotEqual( colors.GetColor( ManagedColor.Link ), colors.GetColor( ManagedColor.Continue ) );
+
+            form = FormDriver.Restart();
+            Assert.Equal( 700, form.Width );
+            Assert.Equal( 123, FormDriver.Get<OLVColumn>( form, "columnCondition" ).Width );
+            Assert.True( FormDriver.Get<ToolStripMenuItem>( form, "miViewShowAllWarnings" ).Checked );
+            Assert.Equal( Color.FromArgb( 255, 1, 2, 3 ).ToArgb(), FormDriver.Get<ColorManager>( form, "colorManager" ).GetColor( ManagedColor.Link ).ToArgb() );
+            form.Close();
+        }
+    }
+}
