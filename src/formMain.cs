@@ -91,7 +91,7 @@ namespace ConversationEditor
                 if (r == DialogResult.Yes)
                     App.Save();
             }
-            Application.Exit();
+            Close();
         }
 
         private void miHelpOnlineHelp_Click(object sender, EventArgs e)
@@ -1819,8 +1819,8 @@ namespace ConversationEditor
         }
 
         /// <summary>
-        /// Writes the settings back on close; Application.Exit from File &gt; Exit also closes the
-        /// form. A Mod value of "" means the base game.
+        /// Writes the settings back on close; File &gt; Exit closes the form too. A Mod value of ""
+        /// means the base game.
         /// </summary>
         private void FormMain_FormClosed(object sender, FormClosedEventArgs e)
         {

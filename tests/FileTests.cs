@@ -122,10 +122,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// New, then Close with unsaved changes: Cancel keeps it open, No closes it unsaved.
+        /// New, then Close or Exit with unsaved changes: Cancel keeps it open, No closes it unsaved.
         /// </summary>
         [Fact]
-        public void CloseAsksAboutUnsavedChanges()
+        public void CloseAndExitAskAboutUnsavedChanges()
         {
             formMain form = FormDriver.Start( FormDriver.NewFolder() );
             FormDriver.Click( form, "miFileNew_Click" );
@@ -141,7 +141,18 @@ namespace Tests
             Assert.False( App.IsOpen() );
             Assert.Equal( "Unsaved Changes", shown[1].Split( '\n' )[0] );
             Assert.Equal( "No Conversation", FormDriver.Get<ToolStripStatusLabel>( form, "labelStatus" ).Text );
-            form.Close();
+
+            // Exit asks the same way; No closes the window, which writes the settings.
+            FormDriver.Click( form, "miFileNew_Click" );
+            File.Delete( FormDriver.SettingsPath( "configPath" ) );
+            FormDriver.Answer( "Cancel", shown );
+            FormDriver.Click( form, "miFileExit_Click" );
+            Assert.True( form.Visible );
+            FormDriver.Answer( "No", shown );
+            FormDriver.Click( form, "miFileExit_Click" );
+            Assert.Equal( "Confirm", shown[3].Split( '\n' )[0] );
+            Assert.False( form.Visible );
+            Assert.True( File.Exists( FormDriver.SettingsPath( "configPath" ) ) );
         }
 
         /// <summary>

@@ -204,17 +204,14 @@ namespace BrightIdeasSoftware
             format.ForeColor = this.ForeColor;
             format.BackColor = this.BackColor;
             format.Font = this.Font;
-            if ( this.FormatRow != null )
-            {
-                this.FormatRow( this, new FormatRowEventArgs( format ) );
-            }
+            this.FormatRow?.Invoke( this, new FormatRowEventArgs( format ) );
             if ( this.UseAlternatingBackColors && rowIndex % 2 == 1 && format.BackColor == this.BackColor )
             {
                 format.BackColor = this.AlternateRowBackColor;
             }
-            if ( this.UseCellFormatEvents && this.FormatCell != null )
+            if ( this.UseCellFormatEvents )
             {
-                this.FormatCell( this, new FormatCellEventArgs( format, columnIndex ) );
+                this.FormatCell?.Invoke( this, new FormatCellEventArgs( format, columnIndex ) );
             }
             return format;
         }
@@ -273,6 +270,11 @@ namespace BrightIdeasSoftware
                 return;
             }
             int width = this.ClientSize.Width;
+            // Mono counts the vertical scroll bar as client area; leave room for it.
+            if ( this.Width - width < SystemInformation.VerticalScrollBarWidth )
+            {
+                width -= SystemInformation.VerticalScrollBarWidth;
+            }
             for ( int i = 0; i < this.Columns.Count - 1; i++ )
             {
                 width -= this.Columns[i].Width;
@@ -286,10 +288,7 @@ namespace BrightIdeasSoftware
         protected override void OnColumnClick( ColumnClickEventArgs e )
         {
             base.OnColumnClick( e );
-            if ( this.BeforeSorting != null )
-            {
-                this.BeforeSorting( this, new BeforeSortingEventArgs() );
-            }
+            this.BeforeSorting?.Invoke( this, new BeforeSortingEventArgs() );
         }
 
         // Mouse
@@ -329,6 +328,7 @@ namespace BrightIdeasSoftware
                 base.WndProc( ref m );
                 return;
             }
+            this.HideCellToolTip();
             Point p = this.PointToClient( Control.MousePosition );
             if ( m.LParam.ToInt64() == -1 && this.SelectedIndex >= 0 )
             {
@@ -341,10 +341,7 @@ namespace BrightIdeasSoftware
             {
                 this.SelectedObject = item.RowObject;
             }
-            if ( this.CellRightClick != null )
-            {
-                this.CellRightClick( this, new CellRightClickEventArgs( item == null ? null : item.RowObject, item == null ? -1 : this.GetColumnAt( item, p.X ) ) );
-            }
+            this.CellRightClick?.Invoke( this, new CellRightClickEventArgs( item == null ? null : item.RowObject, item == null ? -1 : this.GetColumnAt( item, p.X ) ) );
             if ( this.ContextMenuStrip != null )
             {
                 this.ContextMenuStrip.Show( this, p );
@@ -353,6 +350,12 @@ namespace BrightIdeasSoftware
         }
 
         // Tooltips
+
+        protected override void OnMouseDown( MouseEventArgs e )
+        {
+            this.HideCellToolTip();
+            base.OnMouseDown( e );
+        }
 
         protected override void OnMouseMove( MouseEventArgs e )
         {
@@ -376,7 +379,14 @@ namespace BrightIdeasSoftware
         {
             base.OnMouseLeave( e );
             this.toolTipItem = null;
-            this.toolTipColumn = -1;
+            this.HideCellToolTip();
+        }
+
+        /// <summary>
+        /// Hides the tooltip until the pointer moves to another cell.
+        /// </summary>
+        private void HideCellToolTip()
+        {
             this.toolTipTimer.Stop();
             this.toolTip.Hide( this );
         }
@@ -392,10 +402,7 @@ namespace BrightIdeasSoftware
                 return;
             }
             ToolTipShowingEventArgs args = new ToolTipShowingEventArgs( this.toolTipItem.RowObject, (OLVColumn)this.Columns[this.toolTipColumn] );
-            if ( this.CellToolTipShowing != null )
-            {
-                this.CellToolTipShowing( this, args );
-            }
+            this.CellToolTipShowing?.Invoke( this, args );
             if ( String.IsNullOrEmpty( args.Text ) )
             {
                 return;
@@ -427,14 +434,11 @@ namespace BrightIdeasSoftware
             {
                 this.FinishCellEdit( this.editArgs.Control );
             }
-            this.toolTip.Hide( this );
+            this.HideCellToolTip();
             // The handler reads the row colour from the item.
             item.BackColor = this.FormatItem( item, item.Index, subItemIndex ).BackColor;
             CellEditEventArgs e = new CellEditEventArgs( item, column, this.GetCellBounds( item, subItemIndex ) );
-            if ( this.CellEditStarting != null )
-            {
-                this.CellEditStarting( this, e );
-            }
+            this.CellEditStarting?.Invoke( this, e );
             if ( e.Cancel || e.Control == null )
             {
                 return;
@@ -484,10 +488,7 @@ namespace BrightIdeasSoftware
             this.finishing = true;
             try
             {
-                if ( this.CellEditFinishing != null )
-                {
-                    this.CellEditFinishing( this, this.editArgs );
-                }
+                this.CellEditFinishing?.Invoke( this, this.editArgs );
             }
             finally
             {
@@ -560,9 +561,9 @@ namespace BrightIdeasSoftware
             ModelDropEventArgs args = this.dropArgs;
             this.dropArgs = null;
             this.SetDropItem( null );
-            if ( args != null && args.Effect != DragDropEffects.None && this.ModelDropped != null )
+            if ( args != null && args.Effect != DragDropEffects.None )
             {
-                this.ModelDropped( this, args );
+                this.ModelDropped?.Invoke( this, args );
             }
         }
 
@@ -585,10 +586,7 @@ namespace BrightIdeasSoftware
             else if ( this.dropArgs == null || !ReferenceEquals( this.dropArgs.TargetModel, target.RowObject ) )
             {
                 this.dropArgs = new ModelDropEventArgs( this.dragModel, target.RowObject );
-                if ( this.ModelCanDrop != null )
-                {
-                    this.ModelCanDrop( this, this.dropArgs );
-                }
+                this.ModelCanDrop?.Invoke( this, this.dropArgs );
             }
             e.Effect = this.dropArgs == null ? DragDropEffects.None : this.dropArgs.Effect;
             this.SetDropItem( e.Effect == DragDropEffects.None ? null : target );
