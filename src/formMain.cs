@@ -981,8 +981,8 @@ namespace ConversationEditor
                 else if (boxText.Focused)
                 {
                     // The text box accepts the clipboard if any one of its formats can be pasted
-                    // into the RichTextBox.
-                    string[] formats = Clipboard.GetDataObject().GetFormats();
+                    // into the RichTextBox. Mono hands back no data object for an empty clipboard.
+                    string[] formats = (Clipboard.GetDataObject() ?? new DataObject()).GetFormats();
                     miEditPaste.Enabled = false;
                     foreach (string f in formats)
                     {

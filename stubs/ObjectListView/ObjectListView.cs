@@ -330,12 +330,6 @@ namespace BrightIdeasSoftware
             }
             this.HideCellToolTip();
             Point p = this.PointToClient( Control.MousePosition );
-            if ( m.LParam.ToInt64() == -1 && this.SelectedIndex >= 0 )
-            {
-                // From the keyboard: the selected row.
-                Rectangle r = this.Items[this.SelectedIndex].Bounds;
-                p = new Point( r.X + 4, r.Y + r.Height / 2 );
-            }
             OLVListItem item = this.GetItemAt( p.X, p.Y ) as OLVListItem;
             if ( item != null && !item.Selected )
             {
@@ -451,28 +445,33 @@ namespace BrightIdeasSoftware
             control.BringToFront();
             control.Show();
             control.Focus();
-            // Finishing waits for the control's own event to return, and runs once for it.
-            EventHandler finish = delegate
-            {
-                this.BeginInvoke( (MethodInvoker)delegate { this.FinishCellEdit( control ); } );
-            };
-            control.LostFocus += delegate
-            {
-                this.BeginInvoke( (MethodInvoker)delegate
-                {
-                    if ( !control.ContainsFocus )
-                    {
-                        this.FinishCellEdit( control );
-                    }
-                } );
-            };
+            control.LostFocus += delegate { this.FinishLater( control, true ); };
             ComboBox combo = control as ComboBox;
             if ( combo != null )
             {
-                combo.SelectionChangeCommitted += finish;
-                combo.DropDownClosed += finish;
+                combo.SelectionChangeCommitted += delegate { this.FinishLater( control, false ); };
+                combo.DropDownClosed += delegate { this.FinishLater( control, false ); };
                 combo.DroppedDown = true;
             }
+        }
+
+        /// <summary>
+        /// Finishes the edit with control once its own event has returned; after a focus change,
+        /// only when the focus has not come back to it.
+        /// </summary>
+        private void FinishLater( Control control, bool unlessFocused )
+        {
+            if ( !this.IsHandleCreated )
+            {
+                return;
+            }
+            this.BeginInvoke( (MethodInvoker)delegate
+            {
+                if ( !unlessFocused || !control.ContainsFocus )
+                {
+                    this.FinishCellEdit( control );
+                }
+            } );
         }
 
         /// <summary>
@@ -594,18 +593,10 @@ namespace BrightIdeasSoftware
 
         private void SetDropItem( OLVListItem item )
         {
-            if ( item == this.dropItem )
+            if ( item != this.dropItem )
             {
-                return;
-            }
-            if ( this.dropItem != null && this.dropItem.ListView == this )
-            {
-                this.Invalidate( this.dropItem.Bounds );
-            }
-            this.dropItem = item;
-            if ( item != null )
-            {
-                this.Invalidate( item.Bounds );
+                this.dropItem = item;
+                this.Invalidate();
             }
         }
     }
