@@ -624,14 +624,12 @@ namespace ConversationEditor
             this.miConversationTest.ShortcutKeys = System.Windows.Forms.Keys.Control | System.Windows.Forms.Keys.O;
             this.miConversationTest.Size = new System.Drawing.Size(212, 22);
             this.miConversationTest.Text = "Test Conversation";
-            this.miConversationTest.Visible = false;
             this.miConversationTest.Click += new System.EventHandler(this.miConversationTest_Click);
             // 
             // toolStripMenuItem25
             // 
             this.toolStripMenuItem25.Name = "toolStripMenuItem25";
             this.toolStripMenuItem25.Size = new System.Drawing.Size(209, 6);
-            this.toolStripMenuItem25.Visible = false;
             // 
             // miConversationAddSpeech
             // 
@@ -695,7 +693,6 @@ namespace ConversationEditor
             this.miConversationAddGeneric.Name = "miConversationAddGeneric";
             this.miConversationAddGeneric.Size = new System.Drawing.Size(212, 22);
             this.miConversationAddGeneric.Text = "Add Generic";
-            this.miConversationAddGeneric.Visible = false;
             this.miConversationAddGeneric.Click += new System.EventHandler(this.miConversationAddGeneric_Click);
             // 
             // toolStripMenuItem7
@@ -1200,7 +1197,6 @@ namespace ConversationEditor
             this.tbAddGeneric.Overflow = System.Windows.Forms.ToolStripItemOverflow.Never;
             this.tbAddGeneric.Size = new System.Drawing.Size(23, 22);
             this.tbAddGeneric.Text = "Add Generic";
-            this.tbAddGeneric.Visible = false;
             this.tbAddGeneric.Click += new System.EventHandler(this.miConversationAddGeneric_Click);
             // 
             // tbDeleteSelected
@@ -1517,7 +1513,6 @@ namespace ConversationEditor
             this.cmiStepAddGeneric.Name = "cmiStepAddGeneric";
             this.cmiStepAddGeneric.Size = new System.Drawing.Size(192, 22);
             this.cmiStepAddGeneric.Text = "Add Generic";
-            this.cmiStepAddGeneric.Visible = false;
             this.cmiStepAddGeneric.Click += new System.EventHandler(this.miConversationAddGeneric_Click);
             // 
             // toolStripMenuItem13

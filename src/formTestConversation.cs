@@ -87,6 +87,7 @@ namespace ConversationEditor
                     label.Tag = steps[i];
                     label.Click += this.OptionClicked;
                     this.Controls.Add( label );
+                    this.optionControls.Add( label );
                     ++count;
                 }
             }
