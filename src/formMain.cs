@@ -253,7 +253,7 @@ namespace ConversationEditor
 
             string preferredMod = file.Read("Options", "Mod", "");
 
-            List<string> names = scriptViewer.GetFunctionNames(modName);
+            List<string> names = scriptViewer.GetFunctionNames(preferredMod);
 
             if (names.Count == 0 && preferredMod != "")
             {
@@ -2666,6 +2666,7 @@ namespace ConversationEditor
                 step.GetConditions().SetOperator(ScriptableConditionOperator.Or);
                 UpdateSelected();
                 RefreshStep(step);
+                SetChanged();
             }
         }
 
@@ -2789,6 +2790,7 @@ namespace ConversationEditor
                 step.GetConditions().SetOperator(ScriptableConditionOperator.And);
                 UpdateSelected();
                 RefreshStep(step);
+                SetChanged();
             }
         }
 
