@@ -593,8 +593,9 @@ namespace ConversationEditor
 
         /// <summary>
         /// Whether step may be added as a child. Speech and Random go under Node, Continue or
-        /// Random; Continue, Accept, Decline and End go under Speech or Random; Generic goes
-        /// anywhere. A Generic parent defers to its own parent, so a Generic needs a parent.
+        /// Random; Continue, Accept, Decline and End go under Speech or Random; a Link where its
+        /// target may be linked to; Generic goes anywhere. A Generic parent defers to its own
+        /// parent, so a Generic needs a parent.
         /// </summary>
         public bool CanContain( ConversationStep step )
         {
@@ -605,7 +606,7 @@ namespace ConversationEditor
             }
             else if ( t == Type.Link )
             {
-                return CanContainLink( step );
+                return CanContainLink( step.GetLink() );
             }
             else if ( t == Type.Continue || t == Type.Accept || t == Type.Decline || t == Type.End )
             {

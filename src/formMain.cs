@@ -950,8 +950,11 @@ namespace ConversationEditor
                         ConversationStep.Type type = clipboard.GetStepType();
 
                         // A Link on the clipboard is pastable only while lastCopied is set,
-                        // matching the check in miEditPaste_Click.
-                        if (selected.CanContain(clipboard) && !(type == ConversationStep.Type.Link && lastCopied == null))
+                        // matching the check in miEditPaste_Click, and it is judged by that link's
+                        // target.
+                        if (type == ConversationStep.Type.Link && lastCopied != null)
+                            clipboard.SetLink(lastCopied.GetLink());
+                        if (!(type == ConversationStep.Type.Link && lastCopied == null) && selected.CanContain(clipboard))
                         {
                             miEditPaste.Enabled = true;
                             cmiPaste.Enabled = true;
@@ -2451,12 +2454,12 @@ namespace ConversationEditor
 
                 if (clipboard != null && selected != null && clipboard.GetStepType() != ConversationStep.Type.Node)
                 {
+                    // The pasted Link is pointed at lastCopied's target, so it refers to the same
+                    // step the copied link did.
+                    if (clipboard.GetStepType() == ConversationStep.Type.Link)
+                        clipboard.SetLink(lastCopied.GetLink());
                     if (selected.CanContain(clipboard))
                     {
-                        // The pasted Link is pointed at lastCopied's target, so it refers to the
-                        // same step the copied link did.
-                        if (clipboard.GetStepType() == ConversationStep.Type.Link)
-                            clipboard.SetLink(lastCopied.GetLink());
                         CaptureUndoState(UndoState.Type.Add, clipboard);
                         selected.AddStep(clipboard);
                         treeConversation.RefreshObject(selected);
