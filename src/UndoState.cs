@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using Common;
 
@@ -24,10 +25,11 @@ namespace ConversationEditor {
         private ConversationStep link;
         private ConversationStep parent;
         private int index;
+        private List<ConversationStep> steps;
 
         /// <summary>
         /// The parent and index are captured now so a removed or moved step can later be put back
-        /// at its old position.
+        /// at its old position, and the substeps so a changed step can get them back.
         /// </summary>
         public UndoState(Type stateType, ConversationStep affectedStep, MemoryStream dataStream, Language currentLanguage, ConversationStep stepLink) {
             type = stateType;
@@ -36,6 +38,7 @@ namespace ConversationEditor {
             language = currentLanguage;
             link = stepLink;
             parent = affectedStep.GetParent();
+            steps = new List<ConversationStep>(affectedStep.GetSteps());
             // A step without a parent is recorded at index 0.
             if (parent != null) {
                 // If the step is missing from its parent's list, IndexOf gives -1 and that is
@@ -73,6 +76,10 @@ namespace ConversationEditor {
 
         public int GetIndex() {
             return index;
+        }
+
+        public List<ConversationStep> GetSteps() {
+            return steps;
         }
     }
 }

@@ -94,9 +94,16 @@ namespace ConversationEditor
             Close();
         }
 
+        /// <summary>
+        /// Mono here finds the system's URL handler for a bare address but does not run it, so on
+        /// Unix the handler is started by name.
+        /// </summary>
         private void miHelpOnlineHelp_Click(object sender, EventArgs e)
         {
-            Process.Start(helpUrl);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", helpUrl);
+            else
+                Process.Start(helpUrl);
         }
 
         /// <summary>
@@ -966,10 +973,10 @@ namespace ConversationEditor
                         }
 
                         // Paste As Link needs the live step in lastCopied and a clipboard step of
-                        // a type a link can be made from. The types here must stay in line with
-                        // those handled in miEditPasteAsLink_Click.
+                        // a type a link can be made from, a Link judged by its target. The types
+                        // here must stay in line with those handled in miEditPasteAsLink_Click.
                         if ((type == ConversationStep.Type.Continue || type == ConversationStep.Type.Link || type == ConversationStep.Type.Node || type == ConversationStep.Type.Speech)
-                            && selected.CanContainLink(clipboard) && lastCopied != null)
+                            && lastCopied != null && selected.CanContainLink(type == ConversationStep.Type.Link ? clipboard.GetLink() : clipboard))
                         {
                             miEditPasteAsLink.Enabled = true;
                             cmiPasteAsLink.Enabled = true;
@@ -1416,8 +1423,8 @@ namespace ConversationEditor
         }
 
         /// <summary>
-        /// Snapshot layout, in order: the step type as Int32, the conditions, the actions, then the
-        /// text of languages 0 to 5 as wide strings. InsertReplicationData reads the same fields in
+        /// Snapshot layout, in order: the step type as Int32, the flags as UInt32, the conditions,
+        /// the actions, then the text of languages 0 to 5 as wide strings. InsertReplicationData reads the same fields in
         /// the same order, so a field added here must be added there at the same position.
         /// </summary>
         private MemoryStream CreateReplicationData(ConversationStep step)
@@ -1425,6 +1432,7 @@ namespace ConversationEditor
             MemoryStream ms = new MemoryStream();
             GameWriter writer = new GameWriter(ms);
             writer.WriteInt32((int)step.GetStepType());
+            writer.WriteUInt32((uint)step.GetFlags());
             step.GetConditions().Write(writer);
             step.GetActions().Write(writer);
             // Six languages, cast from 0 to 5. The Language values 0 to 5 must stay the languages
@@ -1441,6 +1449,7 @@ namespace ConversationEditor
             // rewound before the first read.
             reader.Reset();
             step.SetType((ConversationStep.Type)(reader.ReadInt32()));
+            step.SetFlags((ConversationStep.Flag)reader.ReadUInt32());
             step.GetConditions().Read(reader);
             step.GetActions().Read(reader);
             for (int i = 0; i < 6; i++)
@@ -1480,6 +1489,10 @@ namespace ConversationEditor
                 else
                     undoList.PushUndo(redoState);
                 InsertReplicationData(step, state.GetStream(), state.GetLink());
+                // The substeps come back too, since a type change removes them.
+                step.GetSteps().Clear();
+                for (int i = 0; i < state.GetSteps().Count; i++)
+                    step.AddStep(state.GetSteps()[i]);
                 RefreshStep(step);
                 ExpandStep(step);
             }
@@ -1647,12 +1660,12 @@ namespace ConversationEditor
         }
 
         /// <summary>
-        /// Depth-first walk from root that collects every step whose GetLink() is the given step,
-        /// compared by reference.
+        /// Depth-first walk from root that collects every step whose GetLink() is the given step
+        /// or one of its substeps, compared by reference.
         /// </summary>
         private void FindLinks(ConversationStep root, ConversationStep step, List<ConversationStep> links)
         {
-            if (root.GetLink() == step)
+            if (step.Contains(root.GetLink()))
             {
                 links.Add(root);
             }
@@ -1664,7 +1677,7 @@ namespace ConversationEditor
         }
 
         /// <summary>
-        /// Deleting a step also removes every step whose link points at it, after the user
+        /// Deleting a step also removes every step whose link points into it, after the user
         /// confirms. Each link removal gets its own undo entry, pushed after the entry for the step
         /// itself. Undo therefore puts the links back first and the deleted step last, one entry
         /// per Undo.
@@ -1692,7 +1705,11 @@ namespace ConversationEditor
                 if (links.Count > 0)
                 {
                     if (MessageBox.Show(String.Format("{0} steps link to this step or it's substeps. Deleting this step will delete the links. Continue?", links.Count), "Confirm Delete", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
+                    {
+                        // Nothing was deleted, so the entry captured above is dropped again.
+                        undoList.PopUndo();
                         return;
+                    }
                     for (int i = 0; i < links.Count; i++)
                     {
                         ConversationStep parent = links[i].GetParent();
@@ -2454,10 +2471,9 @@ namespace ConversationEditor
 
                 if (clipboard != null && selected != null && clipboard.GetStepType() != ConversationStep.Type.Node)
                 {
-                    // The pasted Link is pointed at lastCopied's target, so it refers to the same
-                    // step the copied link did.
-                    if (clipboard.GetStepType() == ConversationStep.Type.Link)
-                        clipboard.SetLink(lastCopied.GetLink());
+                    // Each pasted Link is pointed at the target of the same link in lastCopied, so
+                    // it refers to the same step the copied link did.
+                    PasteLinks(lastCopied, clipboard);
                     if (selected.CanContain(clipboard))
                     {
                         CaptureUndoState(UndoState.Type.Add, clipboard);
@@ -2475,6 +2491,30 @@ namespace ConversationEditor
             else if (boxText.Focused)
             {
                 boxText.Paste();
+            }
+        }
+
+        /// <summary>
+        /// Walks the pasted steps beside the copied ones they were read from. A Link inside pasted
+        /// steps without a copied one (after a cut) has no target and becomes Generic, as an
+        /// invalid link does when a file is read.
+        /// </summary>
+        private void PasteLinks(ConversationStep copied, ConversationStep pasted)
+        {
+            if (pasted.GetStepType() == ConversationStep.Type.Link)
+            {
+                if (copied != null && copied.GetStepType() == ConversationStep.Type.Link)
+                    pasted.SetLink(copied.GetLink());
+                else
+                    pasted.SetType(ConversationStep.Type.Generic);
+            }
+            List<ConversationStep> steps = pasted.GetSteps();
+            for (int i = 0; i < steps.Count; i++)
+            {
+                ConversationStep copiedChild = null;
+                if (copied != null && i < copied.GetSteps().Count)
+                    copiedChild = copied.GetSteps()[i];
+                PasteLinks(copiedChild, steps[i]);
             }
         }
 

@@ -139,11 +139,13 @@ namespace BrightIdeasSoftware
 
         /// <summary>
         /// Puts rows in place of count rows from first. The selected model stays selected if it
-        /// still has a row; SelectedIndexChanged is raised once, only when the selection changed.
+        /// still has a row; SelectedIndexChanged is raised once, only when the selection or its row
+        /// changed.
         /// </summary>
         private void ReplaceRows( int first, int count, List<ListViewItem> rows )
         {
             object selected = this.SelectedObject;
+            int selectedIndex = this.SelectedIndex;
             this.rebuilding = true;
             this.BeginUpdate();
             if ( first == 0 && count == this.Items.Count )
@@ -173,7 +175,7 @@ namespace BrightIdeasSoftware
             }
             this.EndUpdate();
             this.rebuilding = false;
-            if ( !ReferenceEquals( selected, this.SelectedObject ) )
+            if ( !ReferenceEquals( selected, this.SelectedObject ) || selectedIndex != this.SelectedIndex )
             {
                 this.OnSelectedIndexChanged( EventArgs.Empty );
             }
