@@ -46,8 +46,8 @@ namespace Tests
 
         /// <summary>
         /// Cut, copy, paste and paste as link from the Edit menu and the step menu: a Speech pasted
-        /// as a link makes a Link to that Speech, and a pasted Link points at the copied link's
-        /// target. Copy Id gives the FNV-1 hash of the root's enUS text.
+        /// as a link makes a Link to that Speech, and a pasted Link, a Link pasted as a link and the
+        /// links inside a pasted step point at the copied links' targets. Copy Id gives the FNV-1 hash of the root's enUS text.
         /// </summary>
         [Fact]
         public void ClipboardFromBothMenus()
@@ -97,6 +97,15 @@ namespace Tests
             Menu( form, "miEditPaste" );
             Assert.Equal( 2, pasted.GetSteps().Count );
             Assert.Same( leave, pasted.GetSteps()[1].GetLink() );
+            Menu( form, "miEditPasteAsLink" );
+            Assert.Same( leave, pasted.GetSteps()[2].GetLink() );
+
+            // A pasted step keeps the links inside it.
+            Select( form, bye );
+            Menu( form, "miEditCopy" );
+            Select( form, conversation.GetRoot() );
+            Menu( form, "miEditPaste" );
+            Assert.Same( leave, conversation.GetRoot().GetSteps()[2].GetSteps()[2].GetLink() );
             form.Close();
         }
 

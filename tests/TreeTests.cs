@@ -267,8 +267,9 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 9: a step nothing links to goes at once; one that a Link points into asks first:
-        /// Cancel keeps everything (and leaves nothing to undo), OK removes the step and the link.
+        /// Job 9: a step nothing links to goes at once; one that a Link points at, or into one of
+        /// its substeps, asks first: Cancel keeps everything (and leaves nothing to undo), OK
+        /// removes the step and the link.
         /// The root is never deleted.
         /// </summary>
         [Fact]
@@ -294,11 +295,11 @@ namespace Tests
             FormDriver.Click( form, "miEditUndo_Click" );
             Assert.Equal( "Greeting[A[{CONTINUE} a1[A2[{END CONVERSATION} end]], {ACCEPT} yes], B[{LINK 'a1'}]]", Shape() );
 
-            Select( form, Step( "a1" ) );
+            Select( form, Step( "A" ) );
             FormDriver.Answer( "OK", shown );
             FormDriver.Click( form, "miConversationDeleteSelected_Click" );
             Assert.Equal( 2, shown.Count );
-            Assert.Equal( "Greeting[A[{ACCEPT} yes], B]", Shape() );
+            Assert.Equal( "Greeting[B]", Shape() );
             AssertRowsShowAll( form );
             form.Close();
         }
