@@ -1274,6 +1274,7 @@ namespace ConversationEditor
             // 
             this.labelStatus.Name = "labelStatus";
             this.labelStatus.Size = new System.Drawing.Size(0, 17);
+            this.labelStatus.Text = "No Conversation";
             // 
             // splitContainer1
             // 

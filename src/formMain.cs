@@ -317,6 +317,11 @@ namespace ConversationEditor
                     e.Item.Font = fontBold;
                     return;
                 }
+                if (step.GetStepType() == ConversationStep.Type.Speech)
+                {
+                    e.Item.ForeColor = colorManager.GetColor(ManagedColor.Speech);
+                    return;
+                }
                 if (step.GetStepType() == ConversationStep.Type.Continue)
                 {
                     e.Item.ForeColor = colorManager.GetColor(ManagedColor.Continue);
@@ -1574,6 +1579,7 @@ namespace ConversationEditor
         {
             if (boxText.Focused)
             {
+                editorKeyPressed = true;
                 boxText.Undo();
             }
             else
@@ -1586,6 +1592,7 @@ namespace ConversationEditor
         {
             if (boxText.Focused)
             {
+                editorKeyPressed = true;
                 boxText.Redo();
             }
             else
@@ -2838,9 +2845,9 @@ namespace ConversationEditor
         }
 
         /// <summary>
-        /// TextChanged fires both for typing and for code that sets boxText.Text. Only typing and
-        /// a spelling fix write back: editorKeyPressed is set in KeyDown and FixSpelling and
-        /// cleared here. suspendEditorUpdates
+        /// TextChanged fires both for typing and for code that sets boxText.Text. Only typing, a
+        /// spelling fix and the box's own undo and redo write back: editorKeyPressed is set in
+        /// KeyDown, FixSpelling and the Undo and Redo handlers, and cleared here. suspendEditorUpdates
         /// keeps the refresh started by ApplyText from reloading the box through UpdateSelected and
         /// UpdateEditor, which would replace the text and move the caret mid-typing.
         /// </summary>
@@ -3162,6 +3169,7 @@ namespace ConversationEditor
 
             // An empty string clears the voiceover.
             step.SetAudioFile("");
+            RefreshStep(step);
             SetChanged();
         }
 

@@ -77,7 +77,8 @@ namespace ConversationEditor
                 if ( valid )
                 {
                     Label label = new Label();
-                    label.Text = steps[i].GetText( App.GetLanguage() );
+                    // A Link shows the text of the reply it stands for.
+                    label.Text = ( type == ConversationStep.Type.Link ? steps[i].GetLink() : steps[i] ).GetText( App.GetLanguage() );
                     label.Left = this.boxText.Left;
                     // count grows only for shown options, so labels stack without gaps. With
                     // boxText ending at 108, options sit at 116, 146, 176.

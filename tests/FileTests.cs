@@ -156,8 +156,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Window size, column widths, Show All Warnings and colours are written on close and read
-        /// at the next start.
+        /// Window size, column widths, the splitter (also with a conversation open), Show All
+        /// Warnings and colours are written on close and read at the next start.
         /// </summary>
         [Fact]
         public void SettingsComeBackAfterRestart()
@@ -168,6 +168,7 @@ namespace Tests
             FormDriver.Get<OLVColumn>( form, "columnCondition" ).Width = 123;
             FormDriver.Get<ToolStripMenuItem>( form, "miViewShowAllWarnings" ).Checked = true;
             FormDriver.Get<ColorManager>( form, "colorManager" ).SetColor( ManagedColor.Link, Color.FromArgb( 255, 1, 2, 3 ) );
+            FormDriver.Get<SplitContainer>( form, "splitContainer1" ).SplitterDistance = 250;
             form.Close();
 
             IniFile file = new IniFile( FormDriver.SettingsPath( "configPath" ) );
@@ -178,7 +179,9 @@ namespace Tests
             colors.ResetToDefaults();
             Assert.NotEqual( colors.GetColor( ManagedColor.Link ), colors.GetColor( ManagedColor.Continue ) );
 
+            App.New( Sample() );
             form = FormDriver.Restart();
+            Assert.Equal( 250, FormDriver.Get<SplitContainer>( form, "splitContainer1" ).SplitterDistance );
             Assert.Equal( 700, form.Width );
             Assert.Equal( 123, FormDriver.Get<OLVColumn>( form, "columnCondition" ).Width );
             Assert.True( FormDriver.Get<ToolStripMenuItem>( form, "miViewShowAllWarnings" ).Checked );

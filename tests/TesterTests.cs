@@ -37,8 +37,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 19: Hello - Continue - Bye, whose Link goes back to the Continue and whose End
-        /// offers nothing more; each click shows the next speech and its replies; Close ends it.
+        /// Job 19: Hello - Continue - Bye, whose Link goes back to the Continue (and shows its
+        /// text) and whose End offers nothing more; each click shows the next speech and its replies; Close ends it.
         /// </summary>
         [Fact]
         public void ClickThroughToTheEnd()
@@ -47,7 +47,7 @@ namespace Tests
             ConversationStep hello = Add( conversation.GetRoot(), ConversationStep.Type.Speech, "Hello" );
             ConversationStep next = Add( hello, ConversationStep.Type.Continue, "Go on" );
             ConversationStep bye = Add( next, ConversationStep.Type.Speech, "Bye" );
-            bye.AddStep( ConversationStep.CreateLink( next ) ).SetText( Language.enUS, "Again" );
+            bye.AddStep( ConversationStep.CreateLink( next ) );
             Add( bye, ConversationStep.Type.End, "Farewell" );
 
             formMain form = FormDriver.Start( FormDriver.NewFolder() );
@@ -61,7 +61,7 @@ namespace Tests
                 try
                 {
                     seen.Add( Shown( dialog ) );
-                    foreach ( string reply in new string[] { "Go on", "Again", "Farewell" } )
+                    foreach ( string reply in new string[] { "Go on", "Go on", "Farewell" } )
                     {
                         clicked.Invoke( dialog, new object[] { FormDriver.Find<Label>( dialog, reply ), EventArgs.Empty } );
                         seen.Add( Shown( dialog ) );
@@ -74,7 +74,7 @@ namespace Tests
                 FormDriver.Find<Button>( dialog, "Close" ).PerformClick();
             } );
             FormDriver.Click( form, "miConversationTest_Click" );
-            Assert.Equal( new string[] { "Hello: Go on", "Bye: Again Farewell", "Bye: Again Farewell", "Farewell:" }, seen );
+            Assert.Equal( new string[] { "Hello: Go on", "Bye: Go on Farewell", "Bye: Go on Farewell", "Farewell:" }, seen );
             Assert.False( shown.Visible );
             form.Close();
         }

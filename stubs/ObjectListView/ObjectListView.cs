@@ -318,8 +318,8 @@ namespace BrightIdeasSoftware
         }
 
         /// <summary>
-        /// A right click selects the row under the pointer and raises CellRightClick before
-        /// ContextMenuStrip is shown, so the handler can choose the menu.
+        /// A right click focuses the list, selects the row under the pointer and raises
+        /// CellRightClick before ContextMenuStrip is shown, so the handler can choose the menu.
         /// </summary>
         protected override void WndProc( ref Message m )
         {
@@ -329,6 +329,7 @@ namespace BrightIdeasSoftware
                 return;
             }
             this.HideCellToolTip();
+            this.Focus();
             Point p = this.PointToClient( Control.MousePosition );
             OLVListItem item = this.GetItemAt( p.X, p.Y ) as OLVListItem;
             if ( item != null && !item.Selected )
