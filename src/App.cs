@@ -17,19 +17,16 @@ namespace ConversationEditor
         private static Language language = Localizer.defaultLanguage;
 
         /// <summary>
-        /// False when the file is missing or is not a conversation; the open one stays open then.
+        /// False when the file is missing, unreadable or not a conversation; the open one stays
+        /// open then.
         /// </summary>
         public static bool Open( string filePath )
         {
-            GameReader reader = new GameReader( filePath );
-            if ( !reader.IsOpen() )
-            {
-                return false;
-            }
             Conversation read = new Conversation();
             try
             {
-                if ( !read.Read( reader ) )
+                GameReader reader = new GameReader( filePath );
+                if ( !reader.IsOpen() || !read.Read( reader ) )
                 {
                     return false;
                 }

@@ -61,8 +61,8 @@ namespace ConversationEditor
 
         /// <summary>
         /// suspendEditorUpdates is set while ApplyText runs, so UpdateSelected and UpdateEditor
-        /// leave the text box alone. editorKeyPressed is set on KeyDown, so the next TextChanged
-        /// counts as typing.
+        /// leave the text box alone. editorKeyPressed is set on KeyDown (and see
+        /// boxText_TextChanged), so the next TextChanged counts as typing.
         /// </summary>
         private bool suspendEditorUpdates;
         private bool editorKeyPressed;
@@ -78,7 +78,8 @@ namespace ConversationEditor
         }
 
         /// <summary>
-        /// Cancel keeps the editor open. Yes saves first, and No exits without saving.
+        /// Cancel keeps the editor open. Yes saves first, through Save As when the conversation has
+        /// no path yet, and No exits without saving.
         /// </summary>
         private void miFileExit_Click(object sender, EventArgs e)
         {
@@ -89,7 +90,7 @@ namespace ConversationEditor
                     return;
 
                 if (r == DialogResult.Yes)
-                    App.Save();
+                    miFileSave_Click(sender, e);
             }
             Close();
         }
@@ -1429,8 +1430,9 @@ namespace ConversationEditor
 
         /// <summary>
         /// Snapshot layout, in order: the step type as Int32, the flags as UInt32, the conditions,
-        /// the actions, then the text of languages 0 to 5 as wide strings. InsertReplicationData reads the same fields in
-        /// the same order, so a field added here must be added there at the same position.
+        /// the actions, then the text of languages 0 to 5 as wide strings. InsertReplicationData
+        /// reads the same fields in the same order, so a field added here must be added there at
+        /// the same position.
         /// </summary>
         private MemoryStream CreateReplicationData(ConversationStep step)
         {
@@ -1697,8 +1699,8 @@ namespace ConversationEditor
                 CaptureUndoState(UndoState.Type.Remove, step);
 
                 // lastCopied is the live step that Paste As Link points new links at. If it lies
-                // inside the deleted subtree it is dropped, so no new link can refer to a removed
-                // step.
+                // inside the deleted subtree, or is one of the links removed below, it is dropped, so
+                // no new link can refer to a removed step.
                 if (step.Contains(lastCopied))
                 {
                     lastCopied = null;
@@ -1720,6 +1722,8 @@ namespace ConversationEditor
                     for (int i = 0; i < links.Count; i++)
                     {
                         ConversationStep parent = links[i].GetParent();
+                        if (links[i] == lastCopied)
+                            lastCopied = null;
                         CaptureUndoState(UndoState.Type.Remove, links[i]);
                         links[i].Remove();
                         if (parent != null)

@@ -202,7 +202,7 @@ namespace Common
             box.Text = quest;
 
             NumericUpDown number = new NumericUpDown();
-            number.Maximum = Editor.GetLastTask( resourcePath, modName, quest );
+            number.Maximum = Math.Max( task, Editor.GetLastTask( resourcePath, modName, quest ) );
             number.Value = Math.Min( task, number.Maximum );
 
             Button browse = new Button();
