@@ -63,6 +63,7 @@ namespace Tests
         public static formMain Start( string buildDir )
         {
             App.Close();
+            App.SetLanguage( Common.Language.enUS );
             string config = SettingsPath( "configPath" );
             Directory.CreateDirectory( Path.GetDirectoryName( config ) );
             File.Delete( SettingsPath( "historyPath" ) );
@@ -112,7 +113,7 @@ namespace Tests
             {
                 foreach ( Form f in Application.OpenForms )
                 {
-                    if ( !before.Contains( f ) && f.Visible )
+                    if ( !before.Contains( f ) && f.Visible && f.Modal )
                     {
                         timer.Stop();
                         timer.Dispose();
