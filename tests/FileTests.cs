@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using BrightIdeasSoftware;
 using Common;
@@ -122,6 +123,103 @@ namespace Tests
         }
 
         /// <summary>
+        /// The form's file dialog starts on path, and button is pressed in it; answers is called
+        /// just before.
+        /// </summary>
+        private static void Pick( formMain form, string fileDialog, string path, string button, System.Action answers )
+        {
+            FormDriver.Get<FileDialog>( form, fileDialog ).FileName = path;
+            FormDriver.OnDialog( delegate ( Form dialog )
+            {
+                if ( answers != null )
+                {
+                    answers();
+                }
+                FormDriver.Find<Button>( dialog, button ).PerformClick();
+            } );
+        }
+
+        /// <summary>
+        /// Job 3: File &gt; Open refuses a file that is not a conversation with a message, then
+        /// shows one that is.
+        /// </summary>
+        [Fact]
+        public void OpenThroughTheFileDialog()
+        {
+            string folder = FormDriver.NewFolder();
+            string good = Path.Combine( folder, "good.cnv" );
+            App.New( Sample() );
+            App.SaveAs( good );
+            string bad = FormDriver.Write( folder, "notes.cnv", new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9 } );
+
+            formMain form = FormDriver.Start( folder );
+            List<string> shown = new List<string>();
+            Pick( form, "openDialog", bad, "Open", delegate { FormDriver.Answer( "OK", shown ); } );
+            FormDriver.Click( form, "miFileOpen_Click" );
+            Assert.Equal( "Unknown File Format", shown[0].Split( '\n' )[0] );
+            Assert.False( App.IsOpen() );
+
+            Pick( form, "openDialog", good, "Open", null );
+            FormDriver.Click( form, "miFileOpen_Click" );
+            Assert.Equal( good, App.GetPath() );
+            Assert.Equal( App.GetConversation().GetSteps().Count, FormDriver.Get<TreeListView>( form, "treeConversation" ).Items.Count );
+            Assert.Equal( good, FormDriver.Get<ToolStripMenuItem>( form, "miFileOpenRecent" ).DropDownItems[0].Text );
+            form.Close();
+        }
+
+        /// <summary>
+        /// Job 4: Save As from the file dialog writes the file and names it in the status line;
+        /// after a change, Save writes it again.
+        /// </summary>
+        [Fact]
+        public void SaveAndSaveAsThroughTheMenu()
+        {
+            string path = Path.Combine( FormDriver.NewFolder(), "saved.cnv" );
+            formMain form = FormDriver.Start( FormDriver.NewFolder() );
+            FormDriver.Click( form, "miFileNew_Click" );
+            App.GetConversation().GetRoot().SetText( Language.enUS, "Title" );
+            Pick( form, "saveDialog", path, "Save", null );
+            FormDriver.Click( form, "miFileSaveAs_Click" );
+            Assert.True( App.IsSaved() );
+            Assert.Equal( "saved.cnv | \"Title\" (enUS)", FormDriver.Get<ToolStripStatusLabel>( form, "labelStatus" ).Text );
+
+            FormDriver.Get<TreeListView>( form, "treeConversation" ).SelectedObject = App.GetConversation().GetRoot();
+            FormDriver.Click( form, "miConversationAddSpeech_Click" );
+            Assert.True( FormDriver.Get<ToolStripMenuItem>( form, "miFileSave" ).Enabled );
+            FormDriver.Click( form, "miFileSave_Click" );
+            Assert.True( App.IsSaved() );
+            Assert.True( App.Open( path ) );
+            Assert.Equal( 2, App.GetConversation().GetSteps().Count );
+            form.Close();
+        }
+
+        /// <summary>
+        /// Job 26: at first start the build directory comes from tools.ini's Login/builddir, and
+        /// without it from the folder dialog, which may be cancelled.
+        /// </summary>
+        [Fact]
+        public void BuildDirectoryAtFirstStart()
+        {
+            string tools = Path.Combine( Path.GetDirectoryName( FormDriver.SettingsPath( "configPath" ) ), "tools.ini" );
+            string folder = FormDriver.NewFolder();
+            FormDriver.Start( folder ).Close();
+            File.Delete( FormDriver.SettingsPath( "configPath" ) );
+            File.WriteAllText( tools, "[Login]\nbuilddir=" + folder + "\n" );
+            formMain form = FormDriver.Restart();
+            Assert.Equal( folder, FormDriver.Get<string>( form, "resourcePath" ) );
+            form.Close();
+
+            File.Delete( FormDriver.SettingsPath( "configPath" ) );
+            File.Delete( tools );
+            List<string> shown = new List<string>();
+            FormDriver.Answer( "Cancel", shown );
+            form = FormDriver.Restart();
+            Assert.Equal( "Browse For Folder", shown[0].Split( '\n' )[0] );
+            Assert.Equal( "", FormDriver.Get<string>( form, "resourcePath" ) );
+            form.Close();
+        }
+
+        /// <summary>
         /// New, then Close or Exit with unsaved changes: Cancel keeps it open, No closes it unsaved.
         /// </summary>
         [Fact]
@@ -157,7 +255,8 @@ namespace Tests
 
         /// <summary>
         /// Window size, column widths, the splitter (also with a conversation open), Show All
-        /// Warnings and colours are written on close and read at the next start.
+        /// Warnings and a colour picked in View &gt; Set Colors are written on close and read at the
+        /// next start; Reset To Defaults puts the colour back.
         /// </summary>
         [Fact]
         public void SettingsComeBackAfterRestart()
@@ -167,17 +266,32 @@ namespace Tests
             form.Width = 700;
             FormDriver.Get<OLVColumn>( form, "columnCondition" ).Width = 123;
             FormDriver.Get<ToolStripMenuItem>( form, "miViewShowAllWarnings" ).Checked = true;
-            FormDriver.Get<ColorManager>( form, "colorManager" ).SetColor( ManagedColor.Link, Color.FromArgb( 255, 1, 2, 3 ) );
             FormDriver.Get<SplitContainer>( form, "splitContainer1" ).SplitterDistance = 250;
+            Color link = FormDriver.Get<ColorManager>( form, "colorManager" ).GetColor( ManagedColor.Link );
+            FormDriver.OnDialog( delegate ( Form dialog )
+            {
+                // A click on a colour of the palette picks it.
+                Control palette = null;
+                foreach ( Control c in dialog.Controls )
+                {
+                    if ( c.GetType().Name == "BaseColorControl" )
+                    {
+                        palette = c.Controls[5];
+                    }
+                }
+                palette.GetType().GetMethod( "OnClick", BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( palette, new object[] { System.EventArgs.Empty } );
+                FormDriver.Find<Button>( dialog, "OK" ).PerformClick();
+            } );
+            FormDriver.Click( form, "miViewSetColorLink_Click" );
+            Color picked = FormDriver.Get<ColorManager>( form, "colorManager" ).GetColor( ManagedColor.Link );
+            Assert.NotEqual( link.ToArgb(), picked.ToArgb() );
             form.Close();
 
             IniFile file = new IniFile( FormDriver.SettingsPath( "configPath" ) );
             Assert.Equal( folder, file.Read( "Paths", "Resources" ) );
             ColorManager colors = new ColorManager();
             colors.Read( file );
-            Assert.Equal( Color.FromArgb( 255, 1, 2, 3 ).ToArgb(), colors.GetColor( ManagedColor.Link ).ToArgb() );
-            colors.ResetToDefaults();
-            Assert.NotEqual( colors.GetColor( ManagedColor.Link ), colors.GetColor( ManagedColor.Continue ) );
+            Assert.Equal( picked.ToArgb(), colors.GetColor( ManagedColor.Link ).ToArgb() );
 
             App.New( Sample() );
             form = FormDriver.Restart();
@@ -185,7 +299,9 @@ namespace Tests
             Assert.Equal( 700, form.Width );
             Assert.Equal( 123, FormDriver.Get<OLVColumn>( form, "columnCondition" ).Width );
             Assert.True( FormDriver.Get<ToolStripMenuItem>( form, "miViewShowAllWarnings" ).Checked );
-            Assert.Equal( Color.FromArgb( 255, 1, 2, 3 ).ToArgb(), FormDriver.Get<ColorManager>( form, "colorManager" ).GetColor( ManagedColor.Link ).ToArgb() );
+            Assert.Equal( picked.ToArgb(), FormDriver.Get<ColorManager>( form, "colorManager" ).GetColor( ManagedColor.Link ).ToArgb() );
+            FormDriver.Click( form, "miViewSetColorsReset_Click" );
+            Assert.Equal( link.ToArgb(), FormDriver.Get<ColorManager>( form, "colorManager" ).GetColor( ManagedColor.Link ).ToArgb() );
             form.Close();
         }
     }
