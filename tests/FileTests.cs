@@ -53,6 +53,10 @@ namespace Tests
             return text + ")";
         }
 
+        /// <summary>
+        /// Save As through App and opening again keep every step type, a link, the flags, a
+        /// voiceover and the text of two languages.
+        /// </summary>
         [Fact]
         public void SaveAndReopenKeepEveryStep()
         {
@@ -69,6 +73,10 @@ namespace Tests
             Assert.Equal( Describe( conversation.GetRoot() ), Describe( App.GetConversation().GetRoot() ) );
         }
 
+        /// <summary>
+        /// A file that is not a conversation, or is missing, is refused and the open one stays; a
+        /// file that can't be written is not saved.
+        /// </summary>
         [Fact]
         public void NotAConversationIsRefused()
         {

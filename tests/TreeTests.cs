@@ -306,7 +306,7 @@ namespace Tests
 
         /// <summary>
         /// Job 10: only replies change type; Accept, Decline and End ask first when the step has
-        /// children (No keeps it, Yes drops them); Continue keeps children and never asks.
+        /// children (No keeps it, Yes drops them); a childless step changes without asking.
         /// </summary>
         [Fact]
         public void ChangeReplyType()
@@ -367,8 +367,9 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 12: the three flags toggle from either menu, show their marks (+ Always Show,
-        /// * Once Only, - Unimportant) in the row, and their check marks follow the selection.
+        /// Job 12: the three flags toggle (both menus share the handlers), show their marks
+        /// (+ Always Show, * Once Only, - Unimportant) in the row, and their check marks follow the
+        /// selection.
         /// </summary>
         [Fact]
         public void FlagsShowTheirMarks()
