@@ -87,9 +87,29 @@ namespace Tests
         /// </summary>
         public static void Click( Form form, string handler )
         {
+            Call( form, handler, EventArgs.Empty );
+        }
+
+        /// <summary>
+        /// Calls a handler of the form with the event arguments args.
+        /// </summary>
+        public static void Call( Form form, string handler, object args )
+        {
             MethodInfo method = form.GetType().GetMethod( handler, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance );
-            method.Invoke( form, new object[] { form, EventArgs.Empty } );
+            method.Invoke( form, new object[] { form, args } );
             Application.DoEvents();
+        }
+
+        /// <summary>
+        /// Types text into the box under the tree: a key goes down, then the text changes.
+        /// </summary>
+        public static RichTextBox Type( formMain form, string text )
+        {
+            RichTextBox box = Get<RichTextBox>( form, "boxText" );
+            Call( form, "boxText_KeyDown", new KeyEventArgs( Keys.A ) );
+            box.Text = text;
+            Application.DoEvents();
+            return box;
         }
 
         public static T Get<T>( Form form, string field )

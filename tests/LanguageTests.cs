@@ -15,17 +15,6 @@ namespace Tests
     public class LanguageTests
     {
         /// <summary>
-        /// Types text into the box as a key press does.
-        /// </summary>
-        private static void Type( formMain form, string text )
-        {
-            RichTextBox box = FormDriver.Get<RichTextBox>( form, "boxText" );
-            MethodInfo keyDown = typeof( formMain ).GetMethod( "boxText_KeyDown", BindingFlags.NonPublic | BindingFlags.Instance );
-            keyDown.Invoke( form, new object[] { box, new KeyEventArgs( Keys.A ) } );
-            box.Text = text;
-        }
-
-        /// <summary>
         /// The box, the root's row and the status line.
         /// </summary>
         private static string Shown( formMain form )
@@ -72,11 +61,11 @@ namespace Tests
                 FormDriver.Click( form, "miFileNew_Click" );
                 FormDriver.Get<TreeListView>( form, "treeConversation" ).SelectedObject = App.GetConversation().GetRoot();
                 Application.DoEvents();
-                Type( form, "Hello" );
+                FormDriver.Type( form, "Hello" );
                 combo.SelectedIndex = 1;
                 Assert.Equal( Language.deDE, App.GetLanguage() );
                 Assert.Equal( " |  | [Unsaved] | \"\" (deDE)", Shown( form ) );
-                Type( form, "Hallo" );
+                FormDriver.Type( form, "Hallo" );
                 combo.SelectedIndex = 0;
                 Assert.Equal( "Hello | Hello | [Unsaved] | \"Hello\" (enUS)", Shown( form ) );
                 combo.SelectedIndex = 1;

@@ -51,11 +51,6 @@ namespace Tests
             return App.GetConversation().GetRoot().GetSteps()[0];
         }
 
-        private static void Call( formMain form, string handler, EventArgs e )
-        {
-            typeof( formMain ).GetMethod( handler, BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( form, new object[] { form, e } );
-        }
-
         private static void Check()
         {
             Exception e = failure;
@@ -160,7 +155,7 @@ namespace Tests
             }
             else
             {
-                Call( form, handler, EventArgs.Empty );
+                FormDriver.Call( form, handler, EventArgs.Empty );
             }
             ComboBox combo = FormDriver.Find<ComboBox>( tree );
             string[] entries = Items( combo );
@@ -187,7 +182,7 @@ namespace Tests
         {
             object[] args = new object[] { step, FormDriver.Get<OLVColumn>( form, column ) };
             ToolTipShowingEventArgs e = (ToolTipShowingEventArgs)Activator.CreateInstance( typeof( ToolTipShowingEventArgs ), BindingFlags.NonPublic | BindingFlags.Instance, null, args, null );
-            Call( form, "treeQuest_CellToolTipShowing", e );
+            FormDriver.Call( form, "treeQuest_CellToolTipShowing", e );
             return e.Title + ": " + e.Text;
         }
 

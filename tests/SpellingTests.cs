@@ -37,24 +37,6 @@ namespace Tests
             return Show( conversation, conversation.AddStep( ConversationStep.CreateSpeech( Language.enUS, "" ) ) );
         }
 
-        private static void Call( Form form, string handler, object args )
-        {
-            form.GetType().GetMethod( handler, BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( form, new object[] { form, args } );
-            Application.DoEvents();
-        }
-
-        /// <summary>
-        /// Types text into the box as a key press followed by the change does.
-        /// </summary>
-        private static RichTextBox Type( formMain form, string text )
-        {
-            RichTextBox box = FormDriver.Get<RichTextBox>( form, "boxText" );
-            Call( form, "boxText_KeyDown", new KeyEventArgs( Keys.A ) );
-            box.Text = text;
-            Application.DoEvents();
-            return box;
-        }
-
         /// <summary>
         /// Marked is red and underlined; unmarked is neither.
         /// </summary>
@@ -72,7 +54,7 @@ namespace Tests
         {
             RichTextBox box = FormDriver.Get<RichTextBox>( form, "boxText" );
             Point p = box.GetPositionFromCharIndex( box.Text.IndexOf( word ) + 1 );
-            Call( form, "boxText_MouseDown", new MouseEventArgs( MouseButtons.Right, 1, p.X + 1, p.Y + 1, 0 ) );
+            FormDriver.Call( form, "boxText_MouseDown", new MouseEventArgs( MouseButtons.Right, 1, p.X + 1, p.Y + 1, 0 ) );
             return box.ContextMenuStrip == null ? null : box.ContextMenuStrip.Items;
         }
 
@@ -84,7 +66,7 @@ namespace Tests
         public void MisspelledWordIsMarkedAndFixed()
         {
             formMain form = ShowSpeech();
-            RichTextBox box = Type( form, "The qiuck fox" );
+            RichTextBox box = FormDriver.Type( form, "The qiuck fox" );
             AssertMarked( true, box, "qiuck" );
             AssertMarked( false, box, "fox" );
             Assert.Null( RightClick( form, "fox" ) );
@@ -108,7 +90,7 @@ namespace Tests
         public void CustomDictionaryKeepsAndRemovesWords()
         {
             formMain form = ShowSpeech();
-            RichTextBox box = Type( form, "Hail Zorvath now" );
+            RichTextBox box = FormDriver.Type( form, "Hail Zorvath now" );
             AssertMarked( true, box, "Zorvath" );
             ToolStripItemCollection items = RightClick( form, "Zorvath" );
             Assert.Equal( "Add To Dictionary", items[items.Count - 1].Text );
@@ -146,7 +128,7 @@ namespace Tests
         public void NoMarksWhenOffOrInAnotherLanguage()
         {
             formMain form = ShowSpeech();
-            RichTextBox box = Type( form, "A qiuck fox" );
+            RichTextBox box = FormDriver.Type( form, "A qiuck fox" );
             AssertMarked( true, box, "qiuck" );
             ToolStripMenuItem option = FormDriver.Get<ToolStripMenuItem>( form, "miOptionsCheckSpelling" );
             option.PerformClick();
@@ -154,7 +136,7 @@ namespace Tests
             Assert.False( option.Checked );
             AssertMarked( false, box, "qiuck" );
             Assert.Equal( "A qiuck fox", box.Text );
-            Type( form, "A qiuck brwn fox" );
+            FormDriver.Type( form, "A qiuck brwn fox" );
             AssertMarked( false, box, "brwn" );
             option.PerformClick();
             Application.DoEvents();

@@ -134,15 +134,6 @@ namespace Tests
         }
 
         /// <summary>
-        /// Calls a handler of the form with event arguments e.
-        /// </summary>
-        private static void Call( formMain form, string handler, EventArgs e )
-        {
-            typeof( formMain ).GetMethod( handler, BindingFlags.NonPublic | BindingFlags.Instance ).Invoke( form, new object[] { form, e } );
-            Application.DoEvents();
-        }
-
-        /// <summary>
         /// Event arguments as the tree makes them (their constructors are internal).
         /// </summary>
         private static T Args<T>( params object[] values )
@@ -156,22 +147,12 @@ namespace Tests
         private static DragDropEffects Drag( formMain form, ConversationStep source, ConversationStep target )
         {
             ModelDropEventArgs e = Args<ModelDropEventArgs>( source, target );
-            Call( form, "treeConversation_ModelCanDrop", e );
+            FormDriver.Call( form, "treeConversation_ModelCanDrop", e );
             if ( e.Effect != DragDropEffects.None )
             {
-                Call( form, "treeConversation_ModelDropped", e );
+                FormDriver.Call( form, "treeConversation_ModelDropped", e );
             }
             return e.Effect;
-        }
-
-        /// <summary>
-        /// Types text into the box under the tree: a key goes down, then the text changes.
-        /// </summary>
-        private static void Type( formMain form, string text )
-        {
-            Call( form, "boxText_KeyDown", new KeyEventArgs( Keys.A ) );
-            FormDriver.Get<RichTextBox>( form, "boxText" ).Text = text;
-            Application.DoEvents();
         }
 
         /// <summary>
@@ -234,7 +215,7 @@ namespace Tests
             RichTextBox box = FormDriver.Get<RichTextBox>( form, "boxText" );
             FormDriver.Click( form, "miConversationAddSpeech_Click" );
             FormDriver.Click( form, "miConversationAddGeneric_Click" );
-            Type( form, "Greeting" );
+            FormDriver.Type( form, "Greeting" );
             Assert.Equal( "[Unsaved] | \"Greeting\" (enUS)", FormDriver.Get<ToolStripStatusLabel>( form, "labelStatus" ).Text );
 
             ConversationStep speech = root.GetSteps()[0];
@@ -243,7 +224,7 @@ namespace Tests
             Assert.Equal( "", box.Text );
             Clipboard.Clear();
             box.Focus();
-            Type( form, "Hello there" );
+            FormDriver.Type( form, "Hello there" );
             Tree( form ).Focus();
             Assert.Equal( "Greeting[Hello there, {CONDITION/ACTION}]", Shape() );
             Assert.Equal( "", speech.GetText( Language.deDE ) );
@@ -251,7 +232,7 @@ namespace Tests
             foreach ( char c in "{}a" )
             {
                 KeyPressEventArgs e = new KeyPressEventArgs( c );
-                Call( form, "boxText_KeyPress", e );
+                FormDriver.Call( form, "boxText_KeyPress", e );
                 Assert.Equal( c != 'a', e.Handled );
             }
 
@@ -458,13 +439,13 @@ namespace Tests
             {
                 OLVListItem item = new OLVListItem( step );
                 item.BackColor = Color.White;
-                Call( form, "treeQuest_FormatRow", Args<FormatRowEventArgs>( item ) );
+                FormDriver.Call( form, "treeQuest_FormatRow", Args<FormatRowEventArgs>( item ) );
                 return item.BackColor;
             };
             Func<ConversationStep, ToolTipShowingEventArgs> tip = delegate ( ConversationStep step )
             {
                 ToolTipShowingEventArgs e = Args<ToolTipShowingEventArgs>( step, text );
-                Call( form, "treeQuest_CellToolTipShowing", e );
+                FormDriver.Call( form, "treeQuest_CellToolTipShowing", e );
                 return e;
             };
             ToolTipShowingEventArgs shown = tip( App.GetConversation().GetRoot() );
