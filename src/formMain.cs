@@ -432,7 +432,7 @@ namespace ConversationEditor
 
         /// <summary>
         /// Generic steps have no editable text; the box is cleared and disabled for them and when
-        /// nothing is selected.
+        /// nothing is selected. The box's own undo goes back no further than the loaded text.
         /// </summary>
         private void UpdateEditor()
         {
@@ -444,6 +444,7 @@ namespace ConversationEditor
             if (step != null && step.GetStepType() != ConversationStep.Type.Generic)
             {
                 boxText.Text = step.GetTag(App.GetLanguage());
+                boxText.ClearUndo();
                 boxText.Enabled = true;
             }
             else
@@ -464,15 +465,16 @@ namespace ConversationEditor
 
             UpdateEditor();
             UpdateCutCopyPaste();
+            UpdateUndo();
+
+            cmiStepSetVoiceover.Enabled = false;
+            cmiStepClearVoiceover.Enabled = false;
+            miConversationSetVoiceover.Enabled = false;
 
             ConversationStep step = (ConversationStep)treeConversation.SelectedObject;
             if (step != null)
             {
                 ConversationStep.Type type = step.GetStepType();
-
-                cmiStepSetVoiceover.Enabled = false;
-                cmiStepClearVoiceover.Enabled = false;
-                miConversationSetVoiceover.Enabled = false;
 
                 if (type == ConversationStep.Type.Accept)
                 {
@@ -1023,6 +1025,9 @@ namespace ConversationEditor
             }
         }
 
+        /// <summary>
+        /// Redo is also offered for the text box's own redo, which has no key of its own under Mono.
+        /// </summary>
         private void UpdateUndo()
         {
             if (App.IsOpen())
@@ -1038,7 +1043,7 @@ namespace ConversationEditor
                     tbUndo.Enabled = false;
                 }
 
-                if (undoList.CanRedo())
+                if (undoList.CanRedo() || boxText.CanRedo)
                 {
                     miEditRedo.Enabled = true;
                     tbRedo.Enabled = true;
@@ -1154,6 +1159,7 @@ namespace ConversationEditor
                     FormWizard wiz = new FormWizard(resourcePath, modName);
                     if (wiz.ShowDialog() == DialogResult.OK)
                     {
+                        undoList.Clear();
                         App.New(wiz.GetConversation());
 
                         List<ConversationStep> l = new List<ConversationStep>();
@@ -1590,9 +1596,12 @@ namespace ConversationEditor
             }
         }
 
+        /// <summary>
+        /// The box's redo is taken while the box has focus, or when the tree has nothing to redo.
+        /// </summary>
         private void miEditRedo_Click(object sender, EventArgs e)
         {
-            if (boxText.Focused)
+            if (boxText.Focused || !undoList.CanRedo())
             {
                 editorKeyPressed = true;
                 boxText.Redo();
@@ -1696,7 +1705,7 @@ namespace ConversationEditor
             ConversationStep step = (ConversationStep)treeConversation.SelectedObject;
             if (step != null && step.GetStepType() != ConversationStep.Type.Node)
             {
-                CaptureUndoState(UndoState.Type.Remove, step);
+                UndoState undoState = PrepareUndoState(UndoState.Type.Remove, step);
 
                 // lastCopied is the live step that Paste As Link points new links at. If it lies
                 // inside the deleted subtree, or is one of the links removed below, it is dropped, so
@@ -1711,24 +1720,18 @@ namespace ConversationEditor
                 // The search starts at the conversation root, so links anywhere in the tree are
                 // found.
                 FindLinks(App.GetConversation().GetRoot(), step, links);
-                if (links.Count > 0)
+                if (links.Count > 0 && MessageBox.Show(String.Format("{0} steps link to this step or it's substeps. Deleting this step will delete the links. Continue?", links.Count), "Confirm Delete", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
+                    return;
+                CaptureUndoState(undoState);
+                for (int i = 0; i < links.Count; i++)
                 {
-                    if (MessageBox.Show(String.Format("{0} steps link to this step or it's substeps. Deleting this step will delete the links. Continue?", links.Count), "Confirm Delete", MessageBoxButtons.OKCancel, MessageBoxIcon.Warning) == DialogResult.Cancel)
-                    {
-                        // Nothing was deleted, so the entry captured above is dropped again.
-                        undoList.PopUndo();
-                        return;
-                    }
-                    for (int i = 0; i < links.Count; i++)
-                    {
-                        ConversationStep parent = links[i].GetParent();
-                        if (links[i] == lastCopied)
-                            lastCopied = null;
-                        CaptureUndoState(UndoState.Type.Remove, links[i]);
-                        links[i].Remove();
-                        if (parent != null)
-                            treeConversation.RefreshObject(parent);
-                    }
+                    ConversationStep parent = links[i].GetParent();
+                    if (links[i] == lastCopied)
+                        lastCopied = null;
+                    CaptureUndoState(UndoState.Type.Remove, links[i]);
+                    links[i].Remove();
+                    if (parent != null)
+                        treeConversation.RefreshObject(parent);
                 }
                 step.Delete();
                 if (step.GetParent() != null)
@@ -1886,8 +1889,8 @@ namespace ConversationEditor
         }
 
         /// <summary>
-        /// The localization manager can change texts, so the whole tree is rebuilt and the Save
-        /// state checked again.
+        /// The localization manager can change texts, so the whole tree, the text box and the status
+        /// line are rebuilt and the Save state checked again.
         /// </summary>
         private void miToolLocalizationManager_Click(object sender, EventArgs e)
         {
@@ -1895,6 +1898,8 @@ namespace ConversationEditor
             localization.ShowDialog();
 
             treeConversation.BuildList();
+            UpdateSelected();
+            UpdateStatus();
             UpdateSaved();
         }
 
@@ -3123,7 +3128,7 @@ namespace ConversationEditor
         /// <summary>
         /// CheckOnClick has already flipped Checked by the time Click runs. Turning checking off
         /// reassigns the text through an empty string, rebuilding it without the formatting earlier
-        /// checks left. The caret position is saved around that.
+        /// checks left; neither assignment counts as typing. The caret position is saved around that.
         /// </summary>
         private void miOptionsCheckSpelling_Click(object sender, EventArgs e)
         {
@@ -3131,6 +3136,7 @@ namespace ConversationEditor
             {
                 int pos = boxText.SelectionStart;
                 string text = boxText.Text;
+                editorKeyPressed = false;
                 boxText.Text = "";
                 boxText.Text = text;
                 boxText.SelectionStart = pos;

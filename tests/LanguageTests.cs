@@ -49,7 +49,8 @@ namespace Tests
         /// <summary>
         /// Job 21: a title typed in enUS and another in deDE each come back in the box, the row and
         /// the status line when their language is chosen again; the Localization Manager shows both
-        /// and sets frFR with OK, Cancel changes nothing, and Save As and reopening keep all three.
+        /// and sets frFR with OK, Cancel changes nothing, a change of the shown text reaches the box
+        /// and the status line, and Save As and reopening keep all three.
         /// </summary>
         [Fact]
         public void EachLanguageKeepsItsOwnText()
@@ -80,10 +81,13 @@ namespace Tests
                 Assert.Equal( new string[] { "1", "Hello", "Hallo", "Bonjour" }, Manage( form, Language.enUS, "Changed", "Cancel" ) );
                 Assert.True( App.IsSaved() );
                 Assert.Equal( "Hello", App.GetConversation().GetTitle( Language.enUS ) );
+                Manage( form, Language.enUS, "Hi there", "OK" );
+                Assert.Equal( "Hi there | Hi there | hello.cnv | \"Hi there\" (enUS)", Shown( form ) );
+                App.SaveAs( path );
 
                 Assert.True( App.Open( path ) );
                 ConversationStep root = App.GetConversation().GetRoot();
-                Assert.Equal( "Hello Hallo Bonjour", root.GetText( Language.enUS ) + " " + root.GetText( Language.deDE ) + " " + root.GetText( Language.frFR ) );
+                Assert.Equal( "Hi there Hallo Bonjour", root.GetText( Language.enUS ) + " " + root.GetText( Language.deDE ) + " " + root.GetText( Language.frFR ) );
             }
             finally
             {

@@ -256,7 +256,7 @@ namespace Tests
 
         /// <summary>
         /// Job 18: the picker lists only .wav files; OK sets the picked one, the next Set starts on
-        /// it and Cancel keeps it; Clear empties it.
+        /// it and Cancel keeps it; Clear empties it. With nothing selected both are off.
         /// </summary>
         [Fact]
         public void VoiceoverIsSetAndCleared()
@@ -286,6 +286,12 @@ namespace Tests
             Assert.Equal( "sounds/hello.wav", Speech().GetAudioFile() );
             FormDriver.Click( form, "cmiStepClearVoiceover_Click" );
             Assert.Equal( "", Speech().GetAudioFile() );
+            FormDriver.Get<TreeListView>( form, "treeConversation" ).SelectedObject = null;
+            Application.DoEvents();
+            foreach ( string item in new string[] { "miConversationSetVoiceover", "cmiStepSetVoiceover", "cmiStepClearVoiceover" } )
+            {
+                Assert.False( FormDriver.Get<ToolStripItem>( form, item ).Enabled, item );
+            }
             form.Close();
         }
 

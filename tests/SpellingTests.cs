@@ -121,8 +121,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// Options &gt; Check Spelling off takes the marks away and marks nothing new; text in
-        /// another language is not checked.
+        /// Options &gt; Check Spelling off takes the marks away, keeps the step's text (also after a
+        /// key that typed nothing) and marks nothing new; text in another language is not checked.
         /// </summary>
         [Fact]
         public void NoMarksWhenOffOrInAnotherLanguage()
@@ -131,11 +131,13 @@ namespace Tests
             RichTextBox box = FormDriver.Type( form, "A qiuck fox" );
             AssertMarked( true, box, "qiuck" );
             ToolStripMenuItem option = FormDriver.Get<ToolStripMenuItem>( form, "miOptionsCheckSpelling" );
+            FormDriver.Call( form, "boxText_KeyDown", new KeyEventArgs( Keys.End ) );
             option.PerformClick();
             Application.DoEvents();
             Assert.False( option.Checked );
             AssertMarked( false, box, "qiuck" );
             Assert.Equal( "A qiuck fox", box.Text );
+            Assert.Equal( "A qiuck fox", App.GetConversation().GetRoot().GetSteps()[0].GetText( Language.enUS ) );
             FormDriver.Type( form, "A qiuck brwn fox" );
             AssertMarked( false, box, "brwn" );
             option.PerformClick();

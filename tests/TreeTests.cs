@@ -248,9 +248,42 @@ namespace Tests
         }
 
         /// <summary>
+        /// Jobs 8 and 13: the box's own undo goes back no further than the text the step had when
+        /// it was selected, and its redo is offered while the tree has nothing to redo.
+        /// </summary>
+        [Fact]
+        public void BoxUndoStopsAtTheSelectedText()
+        {
+            formMain form = New();
+            FormDriver.Click( form, "miConversationAddSpeech_Click" );
+            FormDriver.Click( form, "miConversationAddSpeech_Click" );
+            ConversationStep first = App.GetConversation().GetRoot().GetSteps()[0];
+            RichTextBox box = FormDriver.Get<RichTextBox>( form, "boxText" );
+            Action<string> typeAtEnd = delegate ( string text )
+            {
+                FormDriver.Call( form, "boxText_KeyDown", new KeyEventArgs( Keys.A ) );
+                box.SelectionStart = box.Text.Length;
+                box.SelectedText = text;
+                Application.DoEvents();
+            };
+            box.Focus();
+            Select( form, first );
+            typeAtEnd( "two" );
+            Select( form, App.GetConversation().GetRoot().GetSteps()[1] );
+            Select( form, first );
+            typeAtEnd( " more" );
+            FormDriver.Click( form, "miEditUndo_Click" );
+            Assert.Equal( "two", first.GetText( Language.enUS ) );
+            Assert.True( On( form, "miEditRedo" ) );
+            FormDriver.Click( form, "miEditRedo_Click" );
+            Assert.Equal( "two more", first.GetText( Language.enUS ) );
+            form.Close();
+        }
+
+        /// <summary>
         /// Job 9: a step nothing links to goes at once; one that a Link points at, or into one of
-        /// its substeps, asks first: Cancel keeps everything (and leaves nothing to undo), OK
-        /// removes the step and the link.
+        /// its substeps, asks first: Cancel keeps everything and leaves the undo and redo lists as
+        /// they were, OK removes the step and the link.
         /// The root is never deleted.
         /// </summary>
         [Fact]
@@ -268,11 +301,18 @@ namespace Tests
             Assert.Equal( kept, Shape() );
 
             List<string> shown = new List<string>();
+            Select( form, Step( "B" ) );
+            FormDriver.Click( form, "miStepMoveUp_Click" );
+            FormDriver.Click( form, "miEditUndo_Click" );
             Select( form, Step( "a1" ) );
             FormDriver.Answer( "Cancel", shown );
             FormDriver.Click( form, "miConversationDeleteSelected_Click" );
             Assert.Equal( "Confirm Delete", shown[0].Split( '\n' )[0] );
             Assert.Equal( kept, Shape() );
+            Assert.True( On( form, "miEditRedo" ) );
+            FormDriver.Click( form, "miEditRedo_Click" );
+            Assert.Equal( "Greeting[B[{LINK 'a1'}], A[{CONTINUE} a1[A2], {ACCEPT} yes]]", Shape() );
+            FormDriver.Click( form, "miEditUndo_Click" );
             FormDriver.Click( form, "miEditUndo_Click" );
             Assert.Equal( "Greeting[A[{CONTINUE} a1[A2[{END CONVERSATION} end]], {ACCEPT} yes], B[{LINK 'a1'}]]", Shape() );
 

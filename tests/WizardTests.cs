@@ -42,9 +42,10 @@ namespace Tests
         }
 
         /// <summary>
-        /// Job 20: the wizard lists both quests of the build directory with their task counts, OK
-        /// waits for a quest, and OK opens the template for the three-task quest, which Save As
-        /// and reopening keep.
+        /// Job 20: over a conversation with an edit, closed without saving, the wizard lists both
+        /// quests of the build directory with their task counts, OK waits for a quest, and OK
+        /// opens the template for the three-task quest with nothing to undo, which Save As and
+        /// reopening keep.
         /// </summary>
         [Fact]
         public void WizardMakesTemplateFromQuest()
@@ -53,8 +54,11 @@ namespace Tests
             FormDriver.Write( build, "quests/three.qst", FormDriver.Quest( 3 ) );
             FormDriver.Write( build, "quests/one.qst", FormDriver.Quest( 1 ) );
             formMain form = FormDriver.Start( build );
+            FormDriver.Click( form, "miFileNew_Click" );
+            FormDriver.Get<TreeListView>( form, "treeConversation" ).SelectedObject = App.GetConversation().GetRoot();
+            FormDriver.Click( form, "miConversationAddSpeech_Click" );
             List<string> seen = new List<string>();
-            FormDriver.OnDialog( delegate ( Form wizard )
+            Action<Form> answer = delegate ( Form wizard )
             {
                 ListView list = FormDriver.Find<ListView>( wizard );
                 Button ok = FormDriver.Find<Button>( wizard, "OK" );
@@ -68,7 +72,9 @@ namespace Tests
                 Application.DoEvents();
                 seen.Add( "OK " + ok.Enabled );
                 ( ok.Enabled ? ok : FormDriver.Find<Button>( wizard, "Cancel" ) ).PerformClick();
-            } );
+            };
+            List<string> shown = new List<string>();
+            Then( "OK", shown, delegate { Then( "No", shown, delegate { FormDriver.OnDialog( answer ); } ); } );
             FormDriver.Click( form, "miFileQuestWizard_Click" );
             Assert.Equal( new string[] { "quests/one.qst 1", "quests/three.qst 3", "OK False", "OK True" }, seen );
 
@@ -92,6 +98,7 @@ namespace Tests
             }
             Assert.Equal( template, rows );
             Assert.False( App.IsSaved() );
+            Assert.False( FormDriver.Get<ToolStripItem>( form, "miEditUndo" ).Enabled );
 
             string path = Path.Combine( build, "ring.cnv" );
             Assert.True( App.SaveAs( path ) );
