@@ -35,6 +35,7 @@ namespace ConversationEditor
         /// </summary>
         public Conversation( Common.Language language, string questTitle )
         {
+            this.version = Conversation.Version;
             this.root = ConversationStep.CreateRoot( language, questTitle );
         }
 

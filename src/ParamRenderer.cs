@@ -83,6 +83,7 @@ namespace ConversationEditor
 
                             TextRenderer.DrawText( g, substring, special ? fontBold : this.Font, rect, ( special ? colorBlue : this.GetForegroundColor() ), lit,
                                 flags | TextFormatFlags.EndEllipsis );
+                            fontBold.Dispose();
                             return;
                         }
 
@@ -117,6 +118,7 @@ namespace ConversationEditor
                 TextRenderer.DrawText( g, substring, ( special ? fontBold : this.Font ), rect, ( special ? colorBlue : this.GetForegroundColor() ), lit,
                     flags | TextFormatFlags.EndEllipsis );
             }
+            fontBold.Dispose();
         }
     }
 }

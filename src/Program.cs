@@ -16,6 +16,10 @@ namespace ConversationEditor
         [System.STAThread]
         static void Main( string[] args )
         {
+            // A file named on the command line is found from the folder the program is launched
+            // from.
+            args = Array.ConvertAll( args, Path.GetFullPath );
+
             // Relative paths resolve from the program folder wherever the program is launched
             // from.
             Directory.SetCurrentDirectory( Application.StartupPath );

@@ -92,6 +92,7 @@ namespace ConversationEditor {
                     if (finalRect.X + Math.Min(r.Width - currentPosition, realSize) + 15 >= r.X + r.Width) {
                         finalRect.Width = Math.Min(r.Width - currentPosition, realSize);
                         TextRenderer.DrawText(g, after, currentFont, finalRect, currentColor, backColor, flags | TextFormatFlags.EndEllipsis);
+                        thirdFont.Dispose();
                         return;
                     }
                     else {
@@ -104,9 +105,8 @@ namespace ConversationEditor {
                     }
                 }
 
-                // Popping an empty stack throws, so a closing mark without a matching opening mark
-                // fails here.
-                if (popping) {
+                // A closing mark without a matching opening mark keeps the current style.
+                if (popping && colorHistory.Count > 0) {
                     //pop a color
                     currentColor = colorHistory.Pop();
                     //pop a font
@@ -159,6 +159,7 @@ namespace ConversationEditor {
                 TextRenderer.DrawText(g, after, currentFont, finalRect, currentColor, backColor, flags | TextFormatFlags.EndEllipsis);
                 start = end;
             }
+            thirdFont.Dispose();
         }
     }
 }

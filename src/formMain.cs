@@ -425,8 +425,10 @@ namespace ConversationEditor
             ConversationStep step = (ConversationStep)treeConversation.SelectedObject;
             if (step != null && step.GetStepType() != ConversationStep.Type.Node)
             {
+                CaptureUndoState(UndoState.Type.Change, step);
                 step.SetStepType(ConversationStep.Type.Generic);
                 RefreshStep(step);
+                SetChanged();
             }
         }
 
@@ -3204,7 +3206,7 @@ namespace ConversationEditor
             {
                 // Same hash as the tooltip's conversation ID, taken from the root's enUS text
                 // regardless of the selected step or the current language.
-                Clipboard.SetText(FNV1.Hash(conv.GetRoot().GetText(Language.enUS), false).ToString("X2"));
+                Clipboard.SetText(FNV1.Hash(conv.GetRoot().GetText(Language.enUS), false).ToString("X8"));
             }
         }
 

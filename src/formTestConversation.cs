@@ -30,8 +30,8 @@ namespace ConversationEditor
         }
 
         /// <summary>
-        /// Rebuilds the option labels from scratch. The previous labels are removed first so
-        /// replies from an earlier step do not stay on the form.
+        /// Rebuilds the option labels from scratch. The previous labels are removed and disposed
+        /// first so replies from an earlier step do not stay on the form.
         /// </summary>
         public void UpdateStep()
         {
@@ -41,6 +41,7 @@ namespace ConversationEditor
             for ( int i = 0; i < this.optionControls.Count; ++i )
             {
                 this.Controls.Remove( this.optionControls[i] );
+                this.optionControls[i].Dispose();
             }
             this.optionControls.Clear();
 

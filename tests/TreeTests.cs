@@ -204,7 +204,8 @@ namespace Tests
 
         /// <summary>
         /// Job 8: typing in the box writes the current language's text of the selected step and
-        /// its row, and going back to the tree works with an empty clipboard; braces are refused;
+        /// its row, which draws a closing mark that nothing opened, and going back to the tree
+        /// works with an empty clipboard; braces are refused;
         /// text set by selecting is not written back; Generic steps have no text.
         /// </summary>
         [Fact]
@@ -224,9 +225,10 @@ namespace Tests
             Assert.Equal( "", box.Text );
             Clipboard.Clear();
             box.Focus();
-            FormDriver.Type( form, "Hello there" );
+            FormDriver.Type( form, "Hello > there" );
+            Tree( form ).Refresh();
             Tree( form ).Focus();
-            Assert.Equal( "Greeting[Hello there, {CONDITION/ACTION}]", Shape() );
+            Assert.Equal( "Greeting[Hello > there, {CONDITION/ACTION}]", Shape() );
             Assert.Equal( "", speech.GetText( Language.deDE ) );
 
             foreach ( char c in "{}a" )
@@ -239,7 +241,7 @@ namespace Tests
             Select( form, root );
             Assert.Equal( "Greeting", box.Text );
             Select( form, speech );
-            Assert.Equal( "Hello there", box.Text );
+            Assert.Equal( "Hello > there", box.Text );
             Assert.Equal( "Greeting", root.GetText( Language.enUS ) );
             Select( form, root.GetSteps()[1] );
             Assert.False( box.Enabled );
