@@ -228,7 +228,8 @@ namespace Tests
         }
 
         /// <summary>
-        /// New, then Close or Exit with unsaved changes: Cancel keeps it open, No closes it unsaved.
+        /// New, then Close or Exit with unsaved changes: Cancel keeps it open, No closes it unsaved,
+        /// and Yes on Exit saves through Save As first.
         /// </summary>
         [Fact]
         public void CloseAndExitAskAboutUnsavedChanges()
@@ -259,6 +260,20 @@ namespace Tests
             Assert.Equal( "Confirm", shown[3].Split( '\n' )[0] );
             Assert.False( form.Visible );
             Assert.True( File.Exists( FormDriver.SettingsPath( "configPath" ) ) );
+
+            // Yes on a conversation that was never saved goes through Save As before closing.
+            App.Close();
+            form = FormDriver.Restart();
+            FormDriver.Click( form, "miFileNew_Click" );
+            string saved = Path.Combine( FormDriver.NewFolder(), "exit.cnv" );
+            FormDriver.OnDialog( delegate ( Form box )
+            {
+                Pick( form, "saveDialog", saved, "Save", null );
+                FormDriver.Find<Button>( box, "Yes" ).PerformClick();
+            } );
+            FormDriver.Click( form, "miFileExit_Click" );
+            Assert.True( File.Exists( saved ) );
+            Assert.False( form.Visible );
         }
 
         /// <summary>
